@@ -136,6 +136,7 @@ namespace CanApp.Obd2 {
             this.filterSetDGW.Location = new System.Drawing.Point(6, 19);
             this.filterSetDGW.Name = "filterSetDGW";
             this.filterSetDGW.ReadOnly = true;
+            this.filterSetDGW.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.filterSetDGW.Size = new System.Drawing.Size(293, 238);
             this.filterSetDGW.TabIndex = 0;
             // 

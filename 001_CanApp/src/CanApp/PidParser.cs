@@ -1,6 +1,6 @@
 using CanApp.Data;
 using CanApp.DataMgmt;
-using CanApp.DataMgmt.XmlClass.pidgroup;
+using pidlist = CanApp.DataMgmt.XmlClass.pidgroup.pidlist;
 using CanApp.Obd2;
 using System;
 using System.Collections.Generic;

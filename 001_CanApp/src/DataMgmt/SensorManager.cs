@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using XmlClass;
+using CanApp.DataMgmt.XmlClass;
 
 namespace CanApp.DataMgmt
 {
@@ -142,11 +142,11 @@ namespace CanApp.DataMgmt
                 {
                     XmlClass.pidgroup gp = (XmlClass.pidgroup)cells["pidGroupItem"].Value;
 
-                    List<XmlClass.pidlist> pids = gp.pids;
+                    List<pidgroup.pidlist> pids = gp.pids;
 
                     // load the PIDs table from the selected group data item
                     DataGridViewRowCollection pidRows = pidListDgv.Rows;
-                    foreach (XmlClass.pidlist pl in pids)
+                    foreach (pidgroup.pidlist pl in pids)
                     {
                         int ix = pidRows.Add(1);
                         DataGridViewRow plRow = pidRows[ix];
@@ -216,7 +216,7 @@ namespace CanApp.DataMgmt
                         {
                             group = new XmlClass.pidgroup();
                             // make sure there is a sensor data list to add the sensordata too
-                            group.pids = new List<XmlClass.pidlist>();   // no sensor data
+                            group.pids = new List<pidgroup.pidlist>();   // no sensor data
                             pidGroups.Add(group);
                             pidCells["pidGroupItem"].Value = group;
                         }
@@ -278,12 +278,12 @@ namespace CanApp.DataMgmt
                 if (pid != null && pidGroupIx >= 0 && pidGroupIx < pidGroups.Count)
                 {
                     // get the corresponding pid list item
-                    XmlClass.pidlist pl = pidGroups[pidGroupIx].pids[pidIx];
+                    pidgroup.pidlist pl = pidGroups[pidGroupIx].pids[pidIx];
 
                     // load sensor data table from selected PID list item
-                    List<XmlClass.sensordata> sensors = pl.sensors;
+                    List<pidgroup.pidlist.sensordata> sensors = pl.sensors;
                     DataGridViewRowCollection sensorRows = sensorDataDgv.Rows;
-                    foreach (XmlClass.sensordata sensor in sensors)
+                    foreach (pidgroup.pidlist.sensordata sensor in sensors)
                     {
                         int ix = sensorRows.Add(1);
                         DataGridViewRow snRow = sensorRows[ix];
@@ -387,12 +387,12 @@ namespace CanApp.DataMgmt
                                 // find/create a pid list item, in case it's a new line
                                 if (parentGroupIx >= 0 && parentGroupIx < pidGroups.Count)
                                 {
-                                    XmlClass.pidlist pIt = (XmlClass.pidlist)pidCells["pidItem"].Value;
+                                    pidgroup.pidlist pIt = (pidgroup.pidlist)pidCells["pidItem"].Value;
                                     if (pIt == null)
                                     {
-                                        pIt = new XmlClass.pidlist();
+                                        pIt = new pidgroup.pidlist();
                                         // make sure there is a sensor data list to add the sensordata too
-                                        pIt.sensors = new List<XmlClass.sensordata>();   // no sensor data
+                                        pIt.sensors = new List<pidgroup.pidlist.sensordata>();   // no sensor data
                                         pidGroups[parentGroupIx].pids.Add(pIt);
                                         pidCells["pidItem"].Value = pIt;
                                     }
@@ -419,7 +419,7 @@ namespace CanApp.DataMgmt
             {
                 DataGridViewRow row = e.Row;
                 DataGridViewCellCollection cells = row.Cells;
-                XmlClass.pidlist pIt = (XmlClass.pidlist)cells["pidItem"].Value;
+                pidgroup.pidlist pIt = (pidgroup.pidlist)cells["pidItem"].Value;
                 if (pIt != null)
                 {
                     // confirm deletion
@@ -482,15 +482,15 @@ namespace CanApp.DataMgmt
             {
                 if (pidListDgv.CurrentRow != null)
                 {
-                    XmlClass.pidlist pidItem = (XmlClass.pidlist)pidListDgv.CurrentRow.Cells["pidItem"].Value;
+                    pidgroup.pidlist pidItem = (pidgroup.pidlist)pidListDgv.CurrentRow.Cells["pidItem"].Value;
 
                     if (pidItem != null)
                     {
                         // make sure there is a sensor data list to add the sensordata too (even if empty)
-                        List<XmlClass.sensordata> sensors = pidItem.sensors;
+                        List<pidgroup.pidlist.sensordata> sensors = pidItem.sensors;
                         if (sensors == null)
                         {
-                            sensors = new List<XmlClass.sensordata>();
+                            sensors = new List<pidgroup.pidlist.sensordata>();
                             pidItem.sensors = sensors;
                         }
 
@@ -506,10 +506,10 @@ namespace CanApp.DataMgmt
                                 sensCells["sensorOffset"].Value.ToString().Length > 0)
                             {
                                 // find/create a sensor data item, in case it's a new line
-                                XmlClass.sensordata sn = (XmlClass.sensordata)sensCells["sensorItem"].Value;
+                                pidgroup.pidlist.sensordata sn = (pidgroup.pidlist.sensordata)sensCells["sensorItem"].Value;
                                 if (sn == null)
                                 {
-                                    sn = new XmlClass.sensordata();
+                                    sn = new pidgroup.pidlist.sensordata();
                                     sensors.Add(sn);
                                     sensCells["sensorItem"].Value = sn;
                                 }
@@ -552,12 +552,12 @@ namespace CanApp.DataMgmt
 
         private void sensorDataDgv_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
-            XmlClass.pidlist parentItem = (XmlClass.pidlist)pidListDgv.CurrentRow.Cells["pidItem"].Value;
+            pidgroup.pidlist parentItem = (pidgroup.pidlist)pidListDgv.CurrentRow.Cells["pidItem"].Value;
             if (parentItem != null)
             {
                 DataGridViewRow curRow = e.Row;
                 DataGridViewCellCollection curRowCells = curRow.Cells;
-                XmlClass.sensordata snItem = (XmlClass.sensordata)curRowCells["sensorItem"].Value;
+                pidgroup.pidlist.sensordata snItem = (pidgroup.pidlist.sensordata)curRowCells["sensorItem"].Value;
 
                 if (snItem != null)
                 {

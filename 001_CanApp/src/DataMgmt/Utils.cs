@@ -224,7 +224,7 @@ namespace CanApp.DataMgmt {
       "DTC", "Diagnostic Trouble Code, special interpretation.",
       "Bitmap", "Separate interpretation needed for presentation of data." };
 
-    private static string[][] capabilities = new string[0x30][]{
+    private static string[,] capabilities = new string[0x30, 8]{
                 {"7 Engine Load","6 Coolant Temperature","5 Air/Fuel Correction #1","4 Air/Fuel Learning #1","3 Air/Fuel Correction #2","2 Air/Fuel Learning #2","1 Manifold Absolute Pressure","0 Engine Speed"},
                 {"7 Vehicle Speed","6 Ignition Timing","5 Intake Air Temperature","4 Mass Air Flow","3 Throttle Opening Angle","2 Front O2 Sensor #1","1 Rear O2 Sensor","0 Front O2 Sensor #2"},
                 {"7 Battery Voltage","6 Air Flow Sensor Voltage","5 Throttle Sensor Voltage","4 Differential Pressure Sensor Voltage","3 Fuel Injection #1 Pulse Width","2 Fuel Injection #2 Pulse Width","1 Knock Correction","0 Atmospheric Pressure"},
@@ -278,9 +278,8 @@ namespace CanApp.DataMgmt {
 
     public static string getCapability(int capByte, int bit, int value) {
       string cap = " * Unknown * ";
-      if (capByte < capabilities.Length) {
-        string[] arr = capabilities[capByte];
-        cap = arr[7 - bit];
+      if (capByte < capabilities.GetLength(0)) {
+        cap = capabilities[capByte, 7 - bit];
       }
       return cap;
     }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using CanApp.DataMgmt;
+using XmlClass = CanApp.DataMgmt.XmlClass;
 
 namespace CanApp.Obd2
 {

@@ -20,7 +20,7 @@ namespace CanApp.Obd2 {
 
         public void displayVehicleInfo (byte[] payload) {
             
-            byte[] data = ModeParser.extractData (payload, 1);
+            byte[] data = payload; // the handlers index the whole payload: 49 infotype count data...
             switch (payload[1]) {
                 case 0x00: // PIDs
                     handleVehicleInfoPids (data);
@@ -48,7 +48,7 @@ namespace CanApp.Obd2 {
             int bitmap = 0;
             // get the bitmap as 32 bit integer:
             for (int i = 0;i<4;i++) {
-                bitmap = (bitmap << 8) | (payload[i] & 0xff);
+                bitmap = (bitmap << 8) | (payload[i + 2] & 0xff);
             }
             parent.parent.appendText("bitmap = " + String.Format("{0:x8} ", bitmap) + "\r\n");
             // test each bit and generate PID request (mode 9)
@@ -78,7 +78,7 @@ namespace CanApp.Obd2 {
             int from = 3;   // Ignore reply header bytes
             
             // First byte indicates number of VIN frames to follow (17 bytes each):
-            int items = payload[0];
+            int items = payload[2];
             for (int item = 0; item < items && from < payload.Length; item++) {
                 int j = 0;
                 int l = 0;
@@ -92,7 +92,7 @@ namespace CanApp.Obd2 {
 
         private void handleCalIds(byte[] payload) {
             // First byte indicates number of Cal ID frames to follow (16 bytes each):
-            int items = payload[0];
+            int items = payload[2];
             int from = 3;   // Ignore reply header bytes
             for (int item = 0; item < items; item++) {
                 char[] c = new char[16];
@@ -107,7 +107,7 @@ namespace CanApp.Obd2 {
 
         private void handleHex(byte[] payload) {
             // First byte indicates number of frames to follow (4 bytes each):
-            int items = payload[0];
+            int items = payload[2];
             int from = 3;   // Ignore reply header bytes
             for (int item = 0; item < items; item++) {
                 Int64 data = 0;
@@ -134,7 +134,7 @@ namespace CanApp.Obd2 {
         }
 
         private void getPerformanceTrackingData(byte[] payload) {
-            int items = payload[0];
+            int items = payload[2];
             int j = 3;
             for (int i = 0; i < items && i < PERFVALUES.Length; i++) {
                 int l = (payload[j] << 8) | payload[j + 1];

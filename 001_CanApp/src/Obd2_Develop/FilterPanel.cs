@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
+using System.Xml.Serialization;
 using CanApp.Api;
 using CanApp.DataMgmt.XmlClass;
 
@@ -25,7 +27,7 @@ namespace CanApp.Obd2 {
             populateTxAddresses();
             populateRxAddresses();
             populateMsgFilterFlags(ptg);
-            setDefaultISO15765LoggerFilter();
+            setDefaultLoggerFilter();
             initStartRangeCb();
             filterTypeCB.SelectedIndex = 0;
         }
@@ -150,22 +152,95 @@ namespace CanApp.Obd2 {
         }
 
         private void saveFiltersAsButton_Click(object sender, EventArgs e) {
+            using (SaveFileDialog sfd = new SaveFileDialog()) {
+                sfd.Filter = "Filter sets (*.xml)|*.xml|All files (*.*)|*.*";
+                if (sfd.ShowDialog() == DialogResult.OK) {
+                    try {
+                        writeFilterSets(sfd.FileName);
+                        parent.parent.appendText(filterSetDGW.Rows.Count + " filter sets saved to " + sfd.FileName + "\r\n");
+                    } catch (Exception ex) {
+                        MessageBox.Show(ex.Message, "Save failed");
+                    }
+                }
+            }
         }
 
         private void useFilterSetButton_Click(object sender, EventArgs e) {
-            
+            if (filterSetDGW.SelectedRows.Count == 0) {
+                MessageBox.Show("Select a filter set to use.", "Use Filter Set");
+                return;
+            }
+            foreach (DataGridViewRow row in filterSetDGW.SelectedRows.Cast<DataGridViewRow>().OrderBy(r => r.Index)) {
+                foreach (filterset.filteritem f in ((filterset)row.Tag).filters) {
+                    setLoggerFilter(f.type, f.protocol, f.mask, f.pattern, f.flow, f.datasize);
+                }
+            }
         }
 
         private void deleteFilterSetButton_Click(object sender, EventArgs e) {
-            
+            if (filterSetDGW.SelectedRows.Count == 0) {
+                MessageBox.Show("Select a filter set to delete.", "Delete Filter Set");
+                return;
+            }
+            foreach (DataGridViewRow row in filterSetDGW.SelectedRows.Cast<DataGridViewRow>().ToList()) {
+                filterSetDGW.Rows.Remove(row);
+            }
         }
 
         private void loadFilterSet_Click(object sender, EventArgs e) {
-            
+            using (OpenFileDialog ofd = new OpenFileDialog()) {
+                ofd.Filter = "Filter sets (*.xml)|*.xml|All files (*.*)|*.*";
+                if (ofd.ShowDialog() == DialogResult.OK) {
+                    try {
+                        readFilterSets(ofd.FileName);
+                    } catch (Exception ex) {
+                        MessageBox.Show("Cannot read " + ofd.FileName + ": " + ex.Message, "Load failed");
+                    }
+                }
+            }
         }
 
         private void saveFilterSet_Click(object sender, EventArgs e) {
-            
+            if (filterDGV.Rows.Count == 0) {
+                MessageBox.Show("There are no filters to save.", "Save Filter Set");
+                return;
+            }
+            using (CanApp.DataMgmt.TextEditor te = new CanApp.DataMgmt.TextEditor("Filter set " + (filterSetDGW.Rows.Count + 1))) {
+                te.Text = "Filter Set Name";
+                if (te.ShowDialog() == DialogResult.OK && te.text.Trim().Length > 0) {
+                    addFilterSet(te.text.Trim());
+                }
+            }
+        }
+
+        // the filters in filterDGV (the arguments that started them, kept in each row's Tag) become a named set in filterSetDGW
+        private void addFilterSet(string name) {
+            filterset set = new filterset { name = name };
+            foreach (DataGridViewRow row in filterDGV.Rows) {
+                if (row.Tag is filterset.filteritem) {
+                    set.filters.Add((filterset.filteritem)row.Tag);
+                }
+            }
+            filterSetDGW.Rows[filterSetDGW.Rows.Add(set.name)].Tag = set;
+        }
+
+        // writes all sets of filterSetDGW to path as XML (List<filterset>); throws when the file cannot be written
+        private void writeFilterSets(string path) {
+            List<filterset> sets = filterSetDGW.Rows.Cast<DataGridViewRow>().Select(r => (filterset)r.Tag).ToList();
+            using (StreamWriter sw = new StreamWriter(path)) {
+                new XmlSerializer(typeof(List<filterset>)).Serialize(sw, sets);
+            }
+        }
+
+        // adds the sets read from path to filterSetDGW; throws when the file cannot be read
+        private void readFilterSets(string path) {
+            List<filterset> sets;
+            using (StreamReader sr = new StreamReader(path)) {
+                sets = (List<filterset>)new XmlSerializer(typeof(List<filterset>)).Deserialize(sr);
+            }
+            foreach (filterset set in sets) {
+                filterSetDGW.Rows[filterSetDGW.Rows.Add(set.name)].Tag = set;
+            }
         }
 
         private void setLoggerFilter() {
@@ -233,6 +308,7 @@ namespace CanApp.Obd2 {
                     DataGridViewRowCollection rows = filterDGV.Rows;
                     int rowIdx = filterDGV.Rows.Add();
                     DataGridViewRow row = rows[rowIdx];
+                    row.Tag = new filterset.filteritem { type = filerType, protocol = protocol, mask = mask, pattern = pattern, flow = flow, datasize = datasize };
                     DataGridViewCellCollection cells = row.Cells;
                     cells[0].Value = filter_id;
                     cells[1].Value = filterTypeStrs[filerType - 1];

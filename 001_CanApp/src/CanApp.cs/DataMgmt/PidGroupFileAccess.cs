@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
-using XmlClass;
+using CanApp.DataMgmt.XmlClass;
 
 namespace CanApp.DataMgmt {
     public class PidGroupFileAccess {

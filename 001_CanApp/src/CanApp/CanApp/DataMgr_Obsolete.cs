@@ -4,8 +4,6 @@ using System.Drawing;
 
 using CanApp.Data;
 using CanApp.Obd2;
-using CanApp.util;
-using PInovke_w64;
 
 namespace CanApp
 {

@@ -1,12 +1,7 @@
 using CanApp.Api;
 using CanApp.DataMgmt;
 using CanApp.DataMgmt.XmlClass;
-using CanApp.Sae;
-using CanApp.Sae.J2534;
-using CanApp.Sae.J2534Lib;
-using CanApp.Obd2.Can;
-using CanApp.Obd2.J1850;
-using CanApp.Obd2.Iso9141;
+using Defines = CanApp.Api.J2534_Error;
 using CanApp.Obd2.Protocol;
 using System;
 using System.Collections;
@@ -452,7 +447,7 @@ namespace CanApp.Obd2
 
                 try
                 {
-                    rxmsg.ProtocolID = (uint)protocol.id;
+                    rxmsg.ProtocolID = protocol.id;
                     int ret = ptg.Gl_PassThruReadMsgs(pRxMsg, pNumMsgs, timeout);
                     if (ret != Defines.STATUS_NOERROR)
                     {

@@ -5,8 +5,8 @@ namespace CanApp
     /// </summary>
     public class TxMsg
     {
-        public static byte MODE_CURRENT = 0x01;
-        public static byte MODE_FREEZE_FRAME = 0x02;
+        public const byte MODE_CURRENT = 0x01;
+        public const byte MODE_FREEZE_FRAME = 0x02;
         public static byte MODE_DTC_READ = 0x03;
         public static byte MODE_DTC_CLEAR = 0x04;
         public static byte MODE_VEHICLE_INFO = 0x09;

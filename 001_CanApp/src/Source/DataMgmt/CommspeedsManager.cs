@@ -5,7 +5,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 
-using XmlClass;
+using CanApp.DataMgmt.XmlClass;
 
 namespace CanApp.DataMgmt
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CanApp.DataMgmt;
+using XmlClass = CanApp.DataMgmt.XmlClass;
 
 namespace CanApp.Obd2.Protocol {
     public class ModeParser {

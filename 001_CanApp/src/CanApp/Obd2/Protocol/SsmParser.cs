@@ -5,7 +5,6 @@ using System.Linq;
 using CanApp.Data;
 using CanApp.DataMgmt;
 using CanApp.DataMgmt.XmlClass;
-using CanApp.Obd2.Obd2Panel;
 
 namespace CanApp.Obd2.Protocol {
     public class SsmParser {
@@ -243,7 +242,7 @@ namespace CanApp.Obd2.Protocol {
             byte[] data = ModeParser.extractData(payload, 1);
             UInt32 ecuId = (UInt32)((data[0] << 16) | (data[1] << 8) | data[2]);
             String ecuName = String.Format("0x{0:x2} {1:x2}{2:x2} {3:x2}{4:x2}", data[3], data[4], data[5], data[6], data[7]);
-            byte[] flags = ModeParser.extractData(payload, 8);
+            byte[] flags = ModeParser.extractData(payload, 9);
             this.obd2Form.ssmPanel.handleSsmInitResponse(ecuId, ecuName, flags);
         }
     }

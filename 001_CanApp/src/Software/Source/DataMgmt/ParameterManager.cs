@@ -7,8 +7,8 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using CanApp;
-using XmlClass;
-using XmlClass.Enums;
+using CanApp.DataMgmt.XmlClass;
+using CanApp.DataMgmt.XmlClass.Enums;
 
 namespace CanApp.DataMgmt
 {

@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CanApp;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CanApp.Tests
+{
+    // Points CanMain.DATA_FILE_DIR at a fresh copy of the shipped data files and reaches the forms' private parts.
+    static class TestEnv
+    {
+        public static string NewDataDir()
+        {
+            string src = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_CanApp/data"));
+            string dir = Path.Combine(Path.GetTempPath(), "canapp-test-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            foreach (string f in Directory.GetFiles(src))
+                File.Copy(f, dir + Path.GetFileName(f));
+            CanMain.DATA_FILE_DIR = dir;
+            return dir;
+        }
+
+        public static CanMain NewMain()
+        {
+            NewDataDir();
+            CanMain main = new CanMain();
+            main.Show();
+            Pump(100);
+            return main;
+        }
+
+        public static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return (T)f.GetValue(o);
+            }
+            throw new ArgumentException(name);
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        public static void Click(object o, string handler)
+        {
+            Call(o, handler, o, EventArgs.Empty);
+        }
+
+        public static string Log(CanMain main)
+        {
+            Pump(50);
+            return Get<TextBox>(main, "logTB").Text;
+        }
+
+        // Processes the window messages (the receiver threads Invoke into the UI) for a while.
+        public static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        // Pumps until the condition holds or the time is out.
+        public static bool WaitFor(Func<bool> cond, int ms = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                if (cond()) return true;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return cond();
+        }
+    }
+}
