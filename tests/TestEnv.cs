@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using CanApp;
 using Xunit;
 
@@ -67,6 +68,38 @@ namespace CanApp.Tests
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
+            }
+        }
+
+        // Closes every message box that opens while it runs, keeping their texts.
+        public class MessageBoxCloser : IDisposable
+        {
+            public readonly System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+            private readonly Timer timer = new Timer();
+
+            public MessageBoxCloser(DialogResult answer = DialogResult.OK)
+            {
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        if (f.GetType().Name.Contains("MessageBox"))
+                        {
+                            string text = f.Text;
+                            foreach (Control c in f.Controls) text += "\n" + c.Text;
+                            texts.Add(text);
+                            f.DialogResult = answer;
+                            break;
+                        }
+                    }
+                };
+                timer.Start();
+            }
+
+            public void Dispose()
+            {
+                timer.Dispose();
             }
         }
 

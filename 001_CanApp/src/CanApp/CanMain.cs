@@ -282,6 +282,16 @@ namespace CanApp
                 appendText("No J2534 device to connect to.\r\n", 4);
                 return null;
             }
+            uint testerAddr;
+            try
+            {
+                testerAddr = Utils.hexParse(testerAddrCB.Text);
+            }
+            catch
+            {
+                appendText("Invalid tester address '" + testerAddrCB.Text + "', it must be hex like 0xF1.\r\n", 4);
+                return null;
+            }
             string err;
             PassThruGlue glue = new PassThruGlue(devices[deviceCB.SelectedIndex], this);
             ptg = glue;
@@ -320,7 +330,7 @@ namespace CanApp
             else if (protocol.id == 4)
             {
                 PASSTHRU_MSG response;
-                if (errTest(glue.IoctlFastInit(4, hexParse(testerAddrCB.Text), out response), out err))
+                if (errTest(glue.IoctlFastInit(4, testerAddr, out response), out err))
                     PassThruGlue.printMsgData(this, "Fast init response", &response);
                 else
                     appendText("Fast init failed: " + err + "\r\n", 4);
@@ -340,18 +350,6 @@ namespace CanApp
                 ptg.Gl_PassThruClose();
                 ptg = null;
                 connectedProtocol = -1;
-            }
-        }
-
-        private static uint hexParse(string value)
-        {
-            try
-            {
-                return Utils.hexParse(value);
-            }
-            catch
-            {
-                return 0;
             }
         }
 

@@ -61,14 +61,14 @@ namespace CanApp
         private int pid;
         private pidlist pidItem;
 
-        public PidParser(Obd2Form parent, pidlist pidItem)
+        public PidParser(Obd2Form parent, pidlist pidItem, ResultPanel targetPanel = null)
         {
             this.parent = parent;
             this.pidItem = pidItem;
 
             pid = (int)Utils.hexParse(pidItem.pid);
 
-            targetPanel = parent.resultPanel;
+            this.targetPanel = targetPanel ?? parent.resultPanel;
             vehicleDataPanel = parent.vehicleDataPanel;
         }
 
@@ -1831,7 +1831,7 @@ namespace CanApp
 
         private void checkCreateSimpleData()
         {
-            if (parent.simpleData == null)
+            if (parent.simpleData == null || !targetPanel.Contains(parent.simpleData))
             {
                 parent.simpleData = new SimpleData("Simple Data");
                 targetPanel.add(parent.simpleData);

@@ -60,7 +60,7 @@ namespace CanApp.Obd2
                         uint ecuAddr = Utils.hexParse(ecu.id);
 
                         // 0x1FFF0000             0x0000FF00              0x000000FF
-                        uint senderAddr = baseAddr | ((testerAddr & 0xff) << 8) | ((ecuAddr) & 0xff); 
+                        uint senderAddr = baseAddr | ((ecuAddr & 0xff) << 8) | (testerAddr & 0xff);
                         string opt = string.Format("0x{0:x8}", senderAddr) + " " + ecu.name;
                         senderCB.Items.Add(opt);
                     }

@@ -112,6 +112,9 @@ namespace CanApp.Obd2
                                     case 0x22:
                                         parent.sendMsg(new TxMsg(new byte[] { modeFromVehicle, (byte)((pidId >> 0x08) & 0x000000FF), (byte)(pidId & 0x000000FF) }));
                                         break;
+                                    case TxMsg.MODE_FREEZE_FRAME: // 02 pid frame
+                                        parent.sendMsg(new TxMsg(new byte[] { modeFromVehicle, (byte)(pidId & 0x000000FF), 0x00 }));
+                                        break;
                                     default:
                                         parent.sendMsg(new TxMsg(new byte[] { modeFromVehicle, (byte)(pidId & 0x000000FF) }));
                                         break;

@@ -11,7 +11,7 @@ namespace CanApp
         public static byte MODE_DTC_CLEAR = 0x04;
         public static byte MODE_VEHICLE_INFO = 0x09;
         public static byte[] GET_SUPPORTED_PIDS = { MODE_CURRENT, 0x00 };
-        public static byte[] GET_FREEZEFRAME_PIDS = { MODE_FREEZE_FRAME, 0x00 };
+        public static byte[] GET_FREEZEFRAME_PIDS = { MODE_FREEZE_FRAME, 0x00, 0x00 };
         public static byte[] GET_DTCS = { MODE_DTC_READ };
         public static byte[] CLEAR_DTCS = { MODE_DTC_CLEAR };
         public static byte[] GET_INFO_PIDS = { MODE_VEHICLE_INFO, 0x00 };

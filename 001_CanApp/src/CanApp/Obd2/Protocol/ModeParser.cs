@@ -94,11 +94,11 @@ namespace CanApp.Obd2.Protocol {
 
         private void handleBasicPids(List<XmlClass.pidgroup> pidGroups, byte[] payload) {
             int pid = payload[1];
-            int headerSize = 2;
+            int headerSize = payload[0] == 0x42 ? 3 : 2; // 42 pid frame data...
             XmlClass.pidgroup.pidlist pidListItem = findPidItem(pidGroups, pid);
             byte[] data = extractData(payload, headerSize);
             this.parent.parent.appendText("Pid: " + pidListItem.name + "\r\n");
-            PidParser pidParser = new PidParser(this.parent, pidListItem);
+            PidParser pidParser = new PidParser(this.parent, pidListItem, payload[0] == 0x42 ? this.parent.freezeFramePanel : this.parent.resultPanel);
             pidParser.parsePid(data);
         }
 

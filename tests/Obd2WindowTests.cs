@@ -1,0 +1,80 @@
+using System.Linq;
+using System.Windows.Forms;
+using CanApp;
+using CanApp.Data;
+using CanApp.Obd2;
+using Xunit;
+
+namespace CanApp.Tests
+{
+    public class Obd2WindowTests
+    {
+        // Opens the OBD-II window the way the main window's button does, on a vehicle and protocol.
+        static Obd2Form open(CanMain main, string vehicle, int protocolIndex, int speedIndex, bool is29bit = false)
+        {
+            TestEnv.Get<ComboBox>(main, "vehicleCB").SelectedItem = vehicle;
+            TestEnv.Get<ComboBox>(main, "protocolCB").SelectedIndex = protocolIndex;
+            TestEnv.Get<ComboBox>(main, "commSpeedCB").SelectedIndex = speedIndex;
+            TestEnv.Get<CheckedListBox>(main, "connFlagsCLB").SetItemChecked(2, is29bit);
+            TestEnv.Click(main, "obd2BT_Click");
+            Obd2Form obd = Application.OpenForms.OfType<Obd2Form>().Single();
+            TestEnv.Pump(200);
+            return obd;
+        }
+
+        static PidCheckBox pidBox(Obd2Form obd, int group, int pid)
+        {
+            return obd.vehicleDataPanel.pidGroups[group].cbArr[pid % 32];
+        }
+
+        static DataGridView simpleGrid(ResultPanel panel)
+        {
+            SimpleData data = (SimpleData)TestEnv.Get<FlowLayoutPanel>(panel, "resultFLP").Controls.Cast<Control>().Single(c => c is SimpleData);
+            return TestEnv.Get<DataGridView>(data, "dataGridView1");
+        }
+
+        [Fact]
+        public void VehicleDataSnapshotFreezeFrameAndClosing()
+        {
+            CanMain main = TestEnv.NewMain();
+            try
+            {
+                Obd2Form obd = open(main, "ISO 15765 11-bit car", 5, 3);
+                Assert.Equal(8, TestEnv.Get<DataGridView>(TestEnv.Get<FilterPanel>(obd, "filterPanel"), "filterDGV").Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+
+                TestEnv.Click(obd.vehicleDataPanel, "getPidsButton_Click");
+                Assert.True(TestEnv.WaitFor(() => pidBox(obd, 2, 0x42).Enabled));
+                Assert.True(pidBox(obd, 0, 0x0C).Enabled);
+                Assert.False(pidBox(obd, 0, 0x0A).Enabled);
+
+                pidBox(obd, 0, 0x01).Checked = true;
+                pidBox(obd, 0, 0x0C).Checked = true;
+                obd.vehicleDataPanel.pidGroups[7 + 7].cbArr[0].Checked = true;  // 22 10 01
+                obd.vehicleDataPanel.pidGroups[7 + 7 + 1].cbArr[1].Checked = true;  // SSM A8 address 0x000008
+                TestEnv.Click(obd.vehicleDataPanel, "viewDataBT_Click");
+                Assert.True(TestEnv.WaitFor(() => TestEnv.Get<FlowLayoutPanel>(obd.resultPanel, "resultFLP").Controls.OfType<SimpleData>().Any()
+                    && simpleGrid(obd.resultPanel).Rows.Count >= 3));
+                Assert.True(TestEnv.Get<FlowLayoutPanel>(obd.resultPanel, "resultFLP").Controls.OfType<MonitorStatus>().Any());
+                string[] names = simpleGrid(obd.resultPanel).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
+                Assert.Contains("Engine RPM", names);
+                Assert.Contains("Engine oil temperature", names);
+                Assert.Contains("Coolant temperature", names);
+
+                TestEnv.Click(obd.vehicleDataPanel, "getFfPidsButton_Click");
+                TestEnv.Pump(500);
+                TestEnv.Click(obd.vehicleDataPanel, "getFfDataButton_Click");
+                Assert.True(TestEnv.WaitFor(() => TestEnv.Get<FlowLayoutPanel>(obd.freezeFramePanel, "resultFLP").Controls.OfType<SimpleData>().Any()));
+                Assert.Equal("Engine RPM", simpleGrid(obd.freezeFramePanel).Rows[0].Cells[0].Value);
+
+                obd.Close();
+                TestEnv.Pump(200);
+                Assert.Equal(-1, main.getProtocol());
+                Assert.Contains("Filter 1 Deactivated.", TestEnv.Log(main));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+    }
+}
