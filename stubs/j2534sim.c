@@ -96,9 +96,11 @@ static struct {
 } ch;
 static int next_chid = 2;
 
-/* ECU memory: DTCs, freeze frame, time of the last clear (seconds since engine start) */
-static struct { int nst, npd, npm, ff; uint16_t st[4], pd[4], pm[4], ffdtc; double tclear; } ecu =
-    { 2, 1, 1, 1, { 0x0133, 0x0300 }, { 0x0171 }, { 0x0133 }, 0x0300, -1e9 };
+/* ECU memory: DTCs, freeze frame, time of the last clear (seconds since engine start);
+   each PassThruOpen finds the vehicle as it was first made (a new vehicle on the bench) */
+typedef struct { int nst, npd, npm, ff; uint16_t st[4], pd[4], pm[4], ffdtc; double tclear; } ECU;
+static const ECU ecu0 = { 2, 1, 1, 1, { 0x0133, 0x0300 }, { 0x0171 }, { 0x0133 }, 0x0300, -1e9 };
+static ECU ecu;
 #define FF_T 95.0                     /* the freeze frame holds the state at this time */
 
 static const uint8_t VIN[17] = "1SIMCANAPP0000001";
@@ -858,6 +860,7 @@ API int32_t PassThruOpen(const void *name, uint32_t *pDeviceID)
     else if (dev.open) r = ret(ERR_DEVICE_IN_USE, "the device is open");
     else {
         dev.t_open = now();
+        ecu = ecu0;
         dev.run = dev.open = 1;
         if (pthread_create(&dev.thr, NULL, devthread, NULL)) r = ret(ERR_FAILED, "no thread"), dev.open = 0;
         else *pDeviceID = DEVICE_ID, r = ret(0, NULL);

@@ -16,6 +16,7 @@ namespace CanApp.Tests
             TestEnv.Get<ComboBox>(main, "protocolCB").SelectedIndex = protocolIndex;
             TestEnv.Get<ComboBox>(main, "commSpeedCB").SelectedIndex = speedIndex;
             TestEnv.Get<CheckedListBox>(main, "connFlagsCLB").SetItemChecked(2, is29bit);
+            foreach (Obd2Form left in Application.OpenForms.OfType<Obd2Form>().ToArray()) left.Close();
             TestEnv.Click(main, "obd2BT_Click");
             Obd2Form obd = Application.OpenForms.OfType<Obd2Form>().Single();
             TestEnv.Pump(200);
@@ -70,6 +71,82 @@ namespace CanApp.Tests
                 TestEnv.Pump(200);
                 Assert.Equal(-1, main.getProtocol());
                 Assert.Contains("Filter 1 Deactivated.", TestEnv.Log(main));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+    
+        [Fact]
+        public void DtcsVehicleInformationSsmAndANegativeResponse()
+        {
+            CanMain main = TestEnv.NewMain();
+            try
+            {
+                Obd2Form obd = open(main, "ISO 15765 29-bit truck", 5, 3, true);
+                DataGridView dtcs = TestEnv.Get<DataGridView>(obd.dtcPanel, "dtcDGV");
+                TestEnv.Click(obd.dtcPanel, "storedDtcsBT_Click");
+                Assert.True(TestEnv.WaitFor(() => dtcs.Rows.Count >= 2));
+                Assert.Equal("P0133", dtcs.Rows[0].Cells[1].Value);
+                Assert.Equal("O2 Sensor Circuit Slow Response (Bank 1 Sensor 1)", dtcs.Rows[0].Cells[2].Value);
+                using (new TestEnv.MessageBoxCloser(DialogResult.OK))
+                {
+                    TestEnv.Click(obd.dtcPanel, "clearDtcsBT_Click");
+                    TestEnv.Pump(300);
+                }
+                TestEnv.Click(obd.dtcPanel, "storedDtcsBT_Click");
+                Assert.True(TestEnv.WaitFor(() => dtcs.Rows.Count == 1 && "No DTCs".Equals(dtcs.Rows[0].Cells[2].Value)));
+                TestEnv.Click(obd.dtcPanel, "permanentDtcsBT_Click");
+                Assert.True(TestEnv.WaitFor(() => dtcs.Rows.Count > 0 && "P0133".Equals(dtcs.Rows[0].Cells[1].Value)));
+
+                DataGridView info = TestEnv.Get<DataGridView>(obd.vehicleInfoPanel, "vehicleInfoDGV");
+                TestEnv.Click(obd.vehicleInfoPanel, "getVehicleInfoButton_Click");
+                Assert.True(TestEnv.WaitFor(() => info.Rows.Count > 3));
+                string[] values = info.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value).ToArray();
+                Assert.Contains("1SIMCANAPP0000001", values);
+                Assert.Contains("922a5553", values);
+
+                TestEnv.Click(obd.ssmPanel, "ssmInitBT_Click");
+                Assert.True(TestEnv.WaitFor(() => TestEnv.Get<TextBox>(obd.ssmPanel, "ecuIdTB").Text == "0xa21011"));
+                Assert.Equal("7 Engine Load", TestEnv.Get<ListBox>(obd.ssmPanel, "capabilitiesLB").Items[0]);
+
+                // The Test tab feeds a negative response as if it were received: it is explained.
+                obd.setTab(8);
+                TestPanel test = TestEnv.Get<TestPanel>(obd, "testPanel");
+                TestEnv.Get<TextBox>(test, "headerTB").Text = "18 DA F1 10";
+                TestEnv.Get<TextBox>(test, "payloadTB").Text = "7F 01 12";
+                using (TestEnv.MessageBoxCloser boxes = new TestEnv.MessageBoxCloser())
+                {
+                    TestEnv.Click(test, "receiveBT_Click");
+                    Assert.True(TestEnv.WaitFor(() => boxes.texts.Any()));
+                    Assert.Contains("Sub Function Not Supported", boxes.texts[0]);
+                }
+                obd.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void KLinePlotPollsTheCheckedPids()
+        {
+            CanMain main = TestEnv.NewMain();
+            try
+            {
+                Obd2Form obd = open(main, "K-line car", 3, 0);
+                pidBox(obd, 0, 0x0C).Enabled = true;
+                pidBox(obd, 0, 0x0C).Checked = true;
+                TestEnv.Get<NumericUpDown>(obd.vehicleDataPanel, "pollUpDown").Value = 200;
+                TestEnv.Click(obd.vehicleDataPanel, "startPlot_Click");
+                FlowLayoutPanel plots = TestEnv.Get<FlowLayoutPanel>(obd, "plotFLP");
+                Assert.True(TestEnv.WaitFor(() => plots.Controls.Count == 1));
+                TestEnv.Click(obd.vehicleDataPanel, "stopPlot_Click");
+                Assert.False(obd.isPlotting());
+                Assert.Contains("Added point(s) Engine RPM.", TestEnv.Log(main));
+                obd.Close();
             }
             finally
             {

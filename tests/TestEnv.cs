@@ -87,7 +87,8 @@ namespace CanApp.Tests
                         if (f.GetType().Name.Contains("MessageBox"))
                         {
                             string text = f.Text;
-                            foreach (Control c in f.Controls) text += "\n" + c.Text;
+                            foreach (FieldInfo fi in f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                                if (fi.FieldType == typeof(string)) text += "\n" + fi.GetValue(f);
                             texts.Add(text);
                             f.DialogResult = answer;
                             break;
