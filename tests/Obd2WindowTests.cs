@@ -153,5 +153,55 @@ namespace CanApp.Tests
                 main.Close();
             }
         }
+    
+        [Fact]
+        public void FiltersAddRemoveRangesAndPredefinedSets()
+        {
+            CanMain main = TestEnv.NewMain();
+            try
+            {
+                Obd2Form obd = open(main, "ISO 15765 11-bit car", 5, 3);
+                FilterPanel panel = TestEnv.Get<FilterPanel>(obd, "filterPanel");
+                DataGridView filters = TestEnv.Get<DataGridView>(panel, "filterDGV");
+                DataGridView sets = TestEnv.Get<DataGridView>(panel, "filterSetDGW");
+                System.Func<int> count = () => filters.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
+                Assert.Equal(8, count());
+
+                // A set of the 8 defaults, written to a file, deleted, loaded and used again after removing all filters.
+                TestEnv.Call(panel, "addFilterSet", "OBD 11-bit");
+                string file = System.IO.Path.Combine(CanMain.DATA_FILE_DIR, "filtersets.xml");
+                TestEnv.Call(panel, "writeFilterSets", file);
+                sets.Rows[0].Selected = true;
+                TestEnv.Click(panel, "deleteFilterSetButton_Click");
+                Assert.Equal(0, sets.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                panel.removeAllFilters();
+                Assert.Equal(0, count());
+                TestEnv.Call(panel, "readFilterSets", file);
+                sets.ClearSelection();
+                sets.Rows[0].Selected = true;
+                TestEnv.Click(panel, "useFilterSetButton_Click");
+                Assert.Equal(8, count());
+                Assert.Equal("00 00 07 e8 ", filters.Rows[0].Cells[3].Value);
+
+                // A block filter over the range 0x00-0x02 of the response ids; removing the selected rows.
+                TestEnv.Get<ComboBox>(panel, "filterTypeCB").SelectedIndex = 2;
+                TestEnv.Get<ComboBox>(panel, "startRangeCB").SelectedIndex = 1;
+                TestEnv.Get<ComboBox>(panel, "endRangeCB").SelectedItem = "0x02";
+                TestEnv.Get<ComboBox>(panel, "filterPatternCB").Text = "0x7E8";
+                TestEnv.Click(panel, "addFilterBT_Click");
+                Assert.Equal(11, count());
+                Assert.Equal("Block", filters.Rows[10].Cells[1].Value);
+                Assert.Equal("00 00 07 ea ", filters.Rows[10].Cells[3].Value);
+                filters.ClearSelection();
+                filters.Rows[10].Selected = true;
+                TestEnv.Click(panel, "removeFilterBT_Click");
+                Assert.Equal(10, count());
+                obd.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
