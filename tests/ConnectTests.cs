@@ -72,6 +72,12 @@ namespace CanApp.Tests
                 TestEnv.Get<TextBox>(logger, "textBox1").Text = "my comment";
                 TestEnv.Click(logger, "addTxtBT_Click");
                 TestEnv.Click(logger, "stopBT_Click");
+
+                // Test mode makes its own frames, ids 0 to 5, without the device.
+                TestEnv.Get<CheckBox>(logger, "testCB").Checked = true;
+                TestEnv.Click(logger, "startBT_Click");
+                Assert.True(TestEnv.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => "01 02 03".Equals(r.Cells[3].Value))));
+                TestEnv.Click(logger, "stopBT_Click");
                 logger.Close();
                 TestEnv.Pump(100);
                 Assert.Equal(-1, main.getProtocol());
