@@ -715,6 +715,7 @@ namespace CanApp.DataMgmt
             this.sensorDataDgv.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.sensorDataDgv_CellBeginEdit);
             this.sensorDataDgv.CellValidating += new DataGridViewCellValidatingEventHandler(this.sensorDataDgv_CellValidating);
             this.sensorDataDgv.RowValidated += new DataGridViewCellEventHandler(this.sensorDataDgv_RowValidated);
+            this.sensorDataDgv.CellEndEdit += new DataGridViewCellEventHandler(this.sensorDataDgv_RowValidated);  // Mono never raises RowValidated
             // 
             // sensorName
             // 
@@ -843,6 +844,7 @@ namespace CanApp.DataMgmt
             this.pidListDgv.RowEnter += new DataGridViewCellEventHandler(this.pidListDgv_RowEnter);
             this.pidListDgv.CellValidating += new DataGridViewCellValidatingEventHandler(this.pidListDgv_CellValidating);
             this.pidListDgv.RowValidated += new DataGridViewCellEventHandler(this.pidListDgv_RowValidated);
+            this.pidListDgv.CellEndEdit += new DataGridViewCellEventHandler(this.pidListDgv_RowValidated);  // Mono never raises RowValidated
             // 
             // pid
             // 
@@ -914,6 +916,7 @@ namespace CanApp.DataMgmt
             this.pidGroupDgv.RowEnter += new DataGridViewCellEventHandler(this.pidGroupDgv_RowEnter);
             this.pidGroupDgv.CellValidating += new DataGridViewCellValidatingEventHandler(this.pidGroupDgv_CellValidating);
             this.pidGroupDgv.RowValidated += new DataGridViewCellEventHandler(this.pidGroupDgv_RowValidated);
+            this.pidGroupDgv.CellEndEdit += new DataGridViewCellEventHandler(this.pidGroupDgv_RowValidated);  // Mono never raises RowValidated
             // 
             // groupId
             // 

@@ -60,6 +60,7 @@ namespace CanApp.DataMgmt
             this.modesDgv.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.modesDgv_CellBeginEdit);
             this.modesDgv.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.modesDgv_CellValidating);
             this.modesDgv.RowValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.modesDgv_RowValidated);
+            this.modesDgv.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.modesDgv_RowValidated);  // Mono never raises RowValidated
             // 
             // modeId
             // 

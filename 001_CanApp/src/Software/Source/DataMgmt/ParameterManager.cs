@@ -235,6 +235,17 @@ namespace CanApp.DataMgmt
 		}
 
 
+		// Mono never raises RowValidating/RowValidated: a row is also taken after an edit, once its min and max are filled in.
+		private void paramsDgv_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+		{
+			DataGridViewCellCollection cells = paramsDgv.Rows[e.RowIndex].Cells;
+			if (!string.IsNullOrEmpty(cells["parameterMin"].Value as string) && !string.IsNullOrEmpty(cells["parameterMax"].Value as string))
+			{
+				paramsDgv_RowValidated(sender, e);
+			}
+		}
+
+
 		private void paramsDgv_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
 			DataGridView dgv = (DataGridView)sender;
@@ -260,6 +271,7 @@ namespace CanApp.DataMgmt
 						{
 							cells["parameterDescription"].Value = te.text;
 							dirty = true;
+							paramsDgv_CellEndEdit(dgv, e);
 						}
 					}
 
@@ -481,6 +493,7 @@ namespace CanApp.DataMgmt
 			this.paramsDgv.RowValidating += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.paramsDgv_RowValidating);
 			this.paramsDgv.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.paramsDgv_CellValidating);
 			this.paramsDgv.RowValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.paramsDgv_RowValidated);
+			this.paramsDgv.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.paramsDgv_CellEndEdit);
 			// 
 			// paramItem
 			// 

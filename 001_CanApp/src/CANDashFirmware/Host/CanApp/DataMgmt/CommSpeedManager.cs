@@ -215,6 +215,7 @@ namespace CanApp.DataMgmt
             this.comspeedsDgv.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.comspeedsDgv_CellBeginEdit);
             this.comspeedsDgv.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.comspeedsDgv_CellValidating);
             this.comspeedsDgv.RowValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.comspeedsDgv_RowValidated);
+            this.comspeedsDgv.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.comspeedsDgv_RowValidated);  // Mono never raises RowValidated
             // 
             // speedItem
             // 
