@@ -45,6 +45,11 @@ namespace CanApp.Tests
             return false;
         }
 
+        static void pressDelete(DataGridView dgv)
+        {
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(dgv, new object[] { new KeyEventArgs(Keys.Delete) });
+        }
+
         static int rowOf(DataGridView dgv, string column, string value)
         {
             return dgv.Rows.Cast<DataGridViewRow>().First(r => value.Equals(r.Cells[column].Value)).Index;
@@ -101,19 +106,25 @@ namespace CanApp.Tests
                         Assert.True(type(modes, rowOf(modes, "modeId", "0x05"), "modeName", "Oxygen sensor test results"));
                         TestEnv.Click(f, "saveButton_Click");
 
-                        var delete = new DataGridViewRowCancelEventArgs(modes.Rows[rowOf(modes, "modeId", "0x01")]);
-                        TestEnv.Call(f, "modesDgv_UserDeletingRow", modes, delete);
-                        Assert.True(delete.Cancel);
+                        // The Delete key: a secured mode stays, another one goes once confirmed.
+                        modes.CurrentCell = modes["modeName", rowOf(modes, "modeId", "0x01")];
+                        pressDelete(modes);
                         Assert.Contains("You are not permitted to delete a secured record.", boxes.texts.Single());
+                        boxes.answer = DialogResult.Yes;
+                        modes.CurrentCell = modes["modeName", rowOf(modes, "modeId", "0x08")];
+                        pressDelete(modes);
+                        Assert.Contains("Do you want to delete '0x08'?", boxes.texts[1]);
+                        TestEnv.Click(f, "saveButton_Click");
                         TestEnv.Click(f, "closeButton_Click");
                     });
-                    Assert.Single(boxes.texts);
+                    Assert.Equal(2, boxes.texts.Count);
 
                     whileOpen<ModeManager>(main, "modesMI_Click", f =>
                     {
                         DataGridView modes = TestEnv.Get<DataGridView>(f, "modesDgv");
                         Assert.Equal("Oxygen sensor test results", modes["modeName", rowOf(modes, "modeId", "0x05")].Value);
-                        Assert.Equal(14, modes.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                        Assert.Equal(13, modes.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                        Assert.Equal(1, modes.Rows.Cast<DataGridViewRow>().Count(r => "0x01".Equals(r.Cells["modeId"].Value)));
                     });
                 }
             }

@@ -76,9 +76,11 @@ namespace CanApp.Tests
         {
             public readonly System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
             private readonly Timer timer = new Timer();
+            public DialogResult answer;
 
             public MessageBoxCloser(DialogResult answer = DialogResult.OK)
             {
+                this.answer = answer;
                 timer.Interval = 50;
                 timer.Tick += delegate
                 {
@@ -90,7 +92,7 @@ namespace CanApp.Tests
                             foreach (FieldInfo fi in f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
                                 if (fi.FieldType == typeof(string)) text += "\n" + fi.GetValue(f);
                             texts.Add(text);
-                            f.DialogResult = answer;
+                            f.DialogResult = this.answer;
                             break;
                         }
                     }

@@ -712,6 +712,8 @@ namespace CanApp.DataMgmt
             this.sensorDataDgv.Size = new Size(908, 141);
             this.sensorDataDgv.TabIndex = 3;
             this.sensorDataDgv.UserDeletingRow += new DataGridViewRowCancelEventHandler(this.sensorDataDgv_UserDeletingRow);
+            this.sensorDataDgv.AllowUserToDeleteRows = false;  // Mono raises no UserDeletingRow: Utils.deleteRows asks it
+            this.sensorDataDgv.KeyDown += delegate (object s, System.Windows.Forms.KeyEventArgs k) { Utils.deleteRows(this.sensorDataDgv, k, this.sensorDataDgv_UserDeletingRow); };
             this.sensorDataDgv.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.sensorDataDgv_CellBeginEdit);
             this.sensorDataDgv.CellValidating += new DataGridViewCellValidatingEventHandler(this.sensorDataDgv_CellValidating);
             this.sensorDataDgv.RowValidated += new DataGridViewCellEventHandler(this.sensorDataDgv_RowValidated);
@@ -840,6 +842,8 @@ namespace CanApp.DataMgmt
             this.pidListDgv.Size = new Size(410, 234);
             this.pidListDgv.TabIndex = 2;
             this.pidListDgv.UserDeletingRow += new DataGridViewRowCancelEventHandler(this.pidListDgv_UserDeletingRow);
+            this.pidListDgv.AllowUserToDeleteRows = false;  // Mono raises no UserDeletingRow: Utils.deleteRows asks it
+            this.pidListDgv.KeyDown += delegate (object s, System.Windows.Forms.KeyEventArgs k) { Utils.deleteRows(this.pidListDgv, k, this.pidListDgv_UserDeletingRow); };
             this.pidListDgv.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.pidListDgv_CellBeginEdit);
             this.pidListDgv.RowEnter += new DataGridViewCellEventHandler(this.pidListDgv_RowEnter);
             this.pidListDgv.CellValidating += new DataGridViewCellValidatingEventHandler(this.pidListDgv_CellValidating);
@@ -912,6 +916,8 @@ namespace CanApp.DataMgmt
             this.pidGroupDgv.Size = new Size(350, 234);
             this.pidGroupDgv.TabIndex = 1;
             this.pidGroupDgv.UserDeletingRow += new DataGridViewRowCancelEventHandler(this.pidGroupDgv_UserDeletingRow);
+            this.pidGroupDgv.AllowUserToDeleteRows = false;  // Mono raises no UserDeletingRow: Utils.deleteRows asks it
+            this.pidGroupDgv.KeyDown += delegate (object s, System.Windows.Forms.KeyEventArgs k) { Utils.deleteRows(this.pidGroupDgv, k, this.pidGroupDgv_UserDeletingRow); };
             this.pidGroupDgv.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.pidGroupDgv_CellBeginEdit);
             this.pidGroupDgv.RowEnter += new DataGridViewCellEventHandler(this.pidGroupDgv_RowEnter);
             this.pidGroupDgv.CellValidating += new DataGridViewCellValidatingEventHandler(this.pidGroupDgv_CellValidating);

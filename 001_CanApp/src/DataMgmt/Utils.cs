@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
@@ -152,6 +153,21 @@ namespace CanApp.DataMgmt {
       return cmp;
     }
 
+
+    // Mono deletes a grid row on the Delete key without raising UserDeletingRow: the editors' grids
+    // leave deleting to this (AllowUserToDeleteRows false), which asks their own UserDeletingRow handler first.
+    public static void deleteRows(DataGridView dgv, KeyEventArgs e, DataGridViewRowCancelEventHandler deleting) {
+      if (e.KeyCode != Keys.Delete || dgv.IsCurrentCellInEditMode || dgv.CurrentRow == null) return;
+      List<DataGridViewRow> rows = new List<DataGridViewRow>();
+      foreach (DataGridViewRow row in dgv.SelectedRows) rows.Add(row);
+      if (rows.Count == 0) rows.Add(dgv.CurrentRow);
+      foreach (DataGridViewRow row in rows) {
+        DataGridViewRowCancelEventArgs args = new DataGridViewRowCancelEventArgs(row);
+        if (!row.IsNewRow) deleting(dgv, args);
+        if (!row.IsNewRow && !args.Cancel) dgv.Rows.Remove(row);
+      }
+      e.Handled = true;
+    }
 
     public static uint hexParse(string value) {
       uint retvalue = 0;

@@ -488,6 +488,8 @@ namespace CanApp.DataMgmt
 			this.paramsDgv.Size = new System.Drawing.Size(935, 463);
 			this.paramsDgv.TabIndex = 42;
 			this.paramsDgv.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.paramsDgv_UserDeletingRow);
+			this.paramsDgv.AllowUserToDeleteRows = false;  // Mono raises no UserDeletingRow: Utils.deleteRows asks it
+			this.paramsDgv.KeyDown += delegate (object s, System.Windows.Forms.KeyEventArgs k) { Utils.deleteRows(this.paramsDgv, k, this.paramsDgv_UserDeletingRow); };
 			this.paramsDgv.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.paramsDgv_CellBeginEdit);
 			this.paramsDgv.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.paramsDgv_CellDoubleClick);
 			this.paramsDgv.RowValidating += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.paramsDgv_RowValidating);

@@ -212,6 +212,8 @@ namespace CanApp.DataMgmt
             this.comspeedsDgv.Size = new System.Drawing.Size(460, 327);
             this.comspeedsDgv.TabIndex = 4;
             this.comspeedsDgv.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.comspeedsDgv_UserDeletingRow);
+            this.comspeedsDgv.AllowUserToDeleteRows = false;  // Mono raises no UserDeletingRow: Utils.deleteRows asks it
+            this.comspeedsDgv.KeyDown += delegate (object s, System.Windows.Forms.KeyEventArgs k) { Utils.deleteRows(this.comspeedsDgv, k, this.comspeedsDgv_UserDeletingRow); };
             this.comspeedsDgv.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.comspeedsDgv_CellBeginEdit);
             this.comspeedsDgv.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.comspeedsDgv_CellValidating);
             this.comspeedsDgv.RowValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.comspeedsDgv_RowValidated);
