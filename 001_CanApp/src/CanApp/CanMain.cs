@@ -87,11 +87,6 @@ namespace CanApp
             logTB.AppendText(level >= 4 ? "*** " + text : text);
         }
 
-        private void clearLogBT_Click(object sender, EventArgs e)
-        {
-            logTB.Clear();
-        }
-
         #endregion
 
         #region Helpers used by the other windows

@@ -232,6 +232,11 @@ namespace CanApp.DataMgmt
             }
         }
 
+        private void pidGroupDgv_KeyDown(object sender, KeyEventArgs e)
+        {
+            Utils.deleteRows(pidGroupDgv, e, pidGroupDgv_UserDeletingRow);
+        }
+
         private void pidGroupDgv_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
             DataGridViewRow row = e.Row;
@@ -412,6 +417,11 @@ namespace CanApp.DataMgmt
             }
         }
 
+        private void pidListDgv_KeyDown(object sender, KeyEventArgs e)
+        {
+            Utils.deleteRows(pidListDgv, e, pidListDgv_UserDeletingRow);
+        }
+
         private void pidListDgv_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
             XmlClass.pidgroup parentGroup = (XmlClass.pidgroup)pidGroupDgv.CurrentRow.Cells["pidGroupItem"].Value;
@@ -548,6 +558,11 @@ namespace CanApp.DataMgmt
                     }
                 }
             }
+        }
+
+        private void sensorDataDgv_KeyDown(object sender, KeyEventArgs e)
+        {
+            Utils.deleteRows(sensorDataDgv, e, sensorDataDgv_UserDeletingRow);
         }
 
         private void sensorDataDgv_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
@@ -713,7 +728,7 @@ namespace CanApp.DataMgmt
             this.sensorDataDgv.TabIndex = 3;
             this.sensorDataDgv.UserDeletingRow += new DataGridViewRowCancelEventHandler(this.sensorDataDgv_UserDeletingRow);
             this.sensorDataDgv.AllowUserToDeleteRows = false;  // Mono raises no UserDeletingRow: Utils.deleteRows asks it
-            this.sensorDataDgv.KeyDown += delegate (object s, System.Windows.Forms.KeyEventArgs k) { Utils.deleteRows(this.sensorDataDgv, k, this.sensorDataDgv_UserDeletingRow); };
+            this.sensorDataDgv.KeyDown += new KeyEventHandler(this.sensorDataDgv_KeyDown);
             this.sensorDataDgv.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.sensorDataDgv_CellBeginEdit);
             this.sensorDataDgv.CellValidating += new DataGridViewCellValidatingEventHandler(this.sensorDataDgv_CellValidating);
             this.sensorDataDgv.RowValidated += new DataGridViewCellEventHandler(this.sensorDataDgv_RowValidated);
@@ -843,7 +858,7 @@ namespace CanApp.DataMgmt
             this.pidListDgv.TabIndex = 2;
             this.pidListDgv.UserDeletingRow += new DataGridViewRowCancelEventHandler(this.pidListDgv_UserDeletingRow);
             this.pidListDgv.AllowUserToDeleteRows = false;  // Mono raises no UserDeletingRow: Utils.deleteRows asks it
-            this.pidListDgv.KeyDown += delegate (object s, System.Windows.Forms.KeyEventArgs k) { Utils.deleteRows(this.pidListDgv, k, this.pidListDgv_UserDeletingRow); };
+            this.pidListDgv.KeyDown += new KeyEventHandler(this.pidListDgv_KeyDown);
             this.pidListDgv.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.pidListDgv_CellBeginEdit);
             this.pidListDgv.RowEnter += new DataGridViewCellEventHandler(this.pidListDgv_RowEnter);
             this.pidListDgv.CellValidating += new DataGridViewCellValidatingEventHandler(this.pidListDgv_CellValidating);
@@ -917,7 +932,7 @@ namespace CanApp.DataMgmt
             this.pidGroupDgv.TabIndex = 1;
             this.pidGroupDgv.UserDeletingRow += new DataGridViewRowCancelEventHandler(this.pidGroupDgv_UserDeletingRow);
             this.pidGroupDgv.AllowUserToDeleteRows = false;  // Mono raises no UserDeletingRow: Utils.deleteRows asks it
-            this.pidGroupDgv.KeyDown += delegate (object s, System.Windows.Forms.KeyEventArgs k) { Utils.deleteRows(this.pidGroupDgv, k, this.pidGroupDgv_UserDeletingRow); };
+            this.pidGroupDgv.KeyDown += new KeyEventHandler(this.pidGroupDgv_KeyDown);
             this.pidGroupDgv.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.pidGroupDgv_CellBeginEdit);
             this.pidGroupDgv.RowEnter += new DataGridViewCellEventHandler(this.pidGroupDgv_RowEnter);
             this.pidGroupDgv.CellValidating += new DataGridViewCellValidatingEventHandler(this.pidGroupDgv_CellValidating);

@@ -58,7 +58,7 @@ namespace CanApp.DataMgmt
             this.modesDgv.TabIndex = 3;
             this.modesDgv.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.modesDgv_UserDeletingRow);
             this.modesDgv.AllowUserToDeleteRows = false;  // Mono raises no UserDeletingRow: Utils.deleteRows asks it
-            this.modesDgv.KeyDown += delegate (object s, System.Windows.Forms.KeyEventArgs k) { Utils.deleteRows(this.modesDgv, k, this.modesDgv_UserDeletingRow); };
+            this.modesDgv.KeyDown += new System.Windows.Forms.KeyEventHandler(this.modesDgv_KeyDown);
             this.modesDgv.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.modesDgv_CellBeginEdit);
             this.modesDgv.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.modesDgv_CellValidating);
             this.modesDgv.RowValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.modesDgv_RowValidated);

@@ -160,6 +160,11 @@ namespace CanApp.DataMgmt
             }
         }
 
+        private void modesDgv_KeyDown(object sender, KeyEventArgs e)
+        {
+            Utils.deleteRows(modesDgv, e, modesDgv_UserDeletingRow);
+        }
+
         private void modesDgv_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
             DataGridViewRow row = e.Row;

@@ -296,6 +296,11 @@ namespace CanApp.DataMgmt
 		}
 
 
+		private void paramsDgv_KeyDown(object sender, KeyEventArgs e)
+		{
+			Utils.deleteRows(paramsDgv, e, paramsDgv_UserDeletingRow);
+		}
+
 		private void paramsDgv_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
 		{
 			DataGridViewRow row = e.Row;
@@ -489,7 +494,7 @@ namespace CanApp.DataMgmt
 			this.paramsDgv.TabIndex = 42;
 			this.paramsDgv.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.paramsDgv_UserDeletingRow);
 			this.paramsDgv.AllowUserToDeleteRows = false;  // Mono raises no UserDeletingRow: Utils.deleteRows asks it
-			this.paramsDgv.KeyDown += delegate (object s, System.Windows.Forms.KeyEventArgs k) { Utils.deleteRows(this.paramsDgv, k, this.paramsDgv_UserDeletingRow); };
+			this.paramsDgv.KeyDown += new System.Windows.Forms.KeyEventHandler(this.paramsDgv_KeyDown);
 			this.paramsDgv.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.paramsDgv_CellBeginEdit);
 			this.paramsDgv.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.paramsDgv_CellDoubleClick);
 			this.paramsDgv.RowValidating += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.paramsDgv_RowValidating);

@@ -116,6 +116,11 @@ namespace CanApp.DataMgmt
             }
         }
 
+        private void comspeedsDgv_KeyDown(object sender, KeyEventArgs e)
+        {
+            Utils.deleteRows(comspeedsDgv, e, comspeedsDgv_UserDeletingRow);
+        }
+
         private void comspeedsDgv_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
             DataGridViewRow row = e.Row;
@@ -213,7 +218,7 @@ namespace CanApp.DataMgmt
             this.comspeedsDgv.TabIndex = 4;
             this.comspeedsDgv.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.comspeedsDgv_UserDeletingRow);
             this.comspeedsDgv.AllowUserToDeleteRows = false;  // Mono raises no UserDeletingRow: Utils.deleteRows asks it
-            this.comspeedsDgv.KeyDown += delegate (object s, System.Windows.Forms.KeyEventArgs k) { Utils.deleteRows(this.comspeedsDgv, k, this.comspeedsDgv_UserDeletingRow); };
+            this.comspeedsDgv.KeyDown += new System.Windows.Forms.KeyEventHandler(this.comspeedsDgv_KeyDown);
             this.comspeedsDgv.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.comspeedsDgv_CellBeginEdit);
             this.comspeedsDgv.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.comspeedsDgv_CellValidating);
             this.comspeedsDgv.RowValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.comspeedsDgv_RowValidated);
