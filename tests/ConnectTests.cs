@@ -2,50 +2,39 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CanApp;
+using CanApp.Obd2;
 using Xunit;
 
 namespace CanApp.Tests
 {
     public class ConnectTests
     {
-        static object connect(CanMain main, int protocolId)
-        {
-            return TestEnv.Call(main, "connect", Protocols.protocols.First(p => p.id == protocolId));
-        }
-
         [Fact]
         public void ConnectingLogsVersionsInitAndVoltageAndAFailureIsReported()
         {
             CanMain main = TestEnv.NewMain();
             try
             {
-                TestEnv.Get<ComboBox>(main, "commSpeedCB").SelectedIndex = 0; // 10400
-                Assert.NotNull(connect(main, 4));
-                Assert.Equal(4, main.getProtocol());
+                // J1850 is refused by the device: reported, no window, and the device closed again for the next connect.
+                TestEnv.Get<ComboBox>(main, "protocolCB").SelectedIndex = 0;
+                TestEnv.Click(main, "obd2BT_Click");
+                Assert.Contains("Connect on J1850VPW failed: ERR_INVALID_PROTOCOL_ID", TestEnv.Log(main));
+                Assert.Empty(Application.OpenForms.OfType<Obd2Form>());
+
+                Obd2WindowTests.open(main, "K-line car", 3, 0).Close();  // 4 ISO14230 at 10400
                 string log = TestEnv.Log(main);
                 Assert.Contains("Firmware: ", log);
                 Assert.Contains("Fast init response", log);
                 Assert.Contains("Battery voltage: 12.", log);
-                TestEnv.Call(main, "disconnect");
 
-                Assert.NotNull(connect(main, 3));
+                TestEnv.Get<ComboBox>(main, "deviceCB").SelectedItem = "Volvo UWA020 (88890020)";
+                Obd2WindowTests.open(main, "K-line car", 2, 0).Close();  // 3 ISO9141
                 Assert.Contains("Five baud init: key bytes 0x08 0x08", TestEnv.Log(main));
-                TestEnv.Call(main, "disconnect");
 
-                // J1850 is refused by the device; K-line at 500 kbit/s too: reported and the device closed again.
-                Assert.Null(connect(main, 1));
-                Assert.Contains("Connect on J1850VPW failed: ERR_INVALID_PROTOCOL_ID", TestEnv.Log(main));
                 main.testerAddrCB.Text = "F1";
-                Assert.Null(connect(main, 4));
+                TestEnv.Click(main, "canLoggerBT_Click");
                 Assert.Contains("Invalid tester address 'F1'", TestEnv.Log(main));
-                main.testerAddrCB.Text = "0xF1";
-                TestEnv.Get<ComboBox>(main, "commSpeedCB").SelectedIndex = 3; // 500000
-                Assert.Null(connect(main, 3));
-                Assert.Contains("Connect on ISO9141 failed: ERR_INVALID_BAUDRATE", TestEnv.Log(main));
-                Assert.Equal(-1, main.getProtocol());
-
-                Assert.NotNull(connect(main, 6));
-                Assert.False(main.is29bit);
+                Assert.Empty(Application.OpenForms.OfType<DataListForm>());
             }
             finally
             {

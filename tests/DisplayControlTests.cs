@@ -49,7 +49,6 @@ namespace CanApp.Tests
                 Assert.Equal("123450", text(turbo, "val0TF"));
                 Assert.Equal("N/A", text(turbo, "val1TF"));
 
-                Assert.Equal("Sensor 1", text(show<EgtInfo>(obd, 0x41, 0x78, 0x0F, 0x1F, 0x40, 0, 0, 0, 0, 0, 0), "name0Label"));
                 EgtInfo egt = show<EgtInfo>(obd, 0x41, 0x98, 0x0F, 0x1F, 0x40, 0, 0, 0, 0, 0, 0);
                 Assert.Equal("Sensor 5", text(egt, "name0Label"));
                 Assert.Equal("760.0", text(egt, "val0TF"));

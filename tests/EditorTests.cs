@@ -16,21 +16,7 @@ namespace CanApp.Tests
         // Opens a modal editor through the main window's handler and runs act on it once it shows; closes it after if act did not.
         static void whileOpen<T>(CanMain main, string handler, Action<T> act) where T : Form
         {
-            Exception error = null;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
-                if (form == null || !form.Visible) return;
-                timer.Stop();
-                try { act(form); }
-                catch (Exception ex) { error = ex; }
-                if (!form.IsDisposed && form.Visible && form.DialogResult == DialogResult.None) form.Close();
-            };
-            timer.Start();
-            try { TestEnv.Click(main, handler); }
-            finally { timer.Dispose(); }
-            if (error != null) throw new Exception(typeof(T).Name + ": " + error.Message, error);
+            TestEnv.WhileOpen(f => f is T, f => act((T)f), main, handler);
         }
 
         // Types a text into a grid cell and leaves it as a user does; false when the form's CellValidating refused it (the edit is then undone).

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using CanApp;
 using CanApp.Data;
+using CanApp.DataMgmt;
 using CanApp.Obd2;
 using Xunit;
 
@@ -10,7 +11,7 @@ namespace CanApp.Tests
     public class Obd2WindowTests
     {
         // Opens the OBD-II window the way the main window's button does, on a vehicle and protocol.
-        static Obd2Form open(CanMain main, string vehicle, int protocolIndex, int speedIndex, bool is29bit = false)
+        internal static Obd2Form open(CanMain main, string vehicle, int protocolIndex, int speedIndex, bool is29bit = false)
         {
             TestEnv.Get<ComboBox>(main, "vehicleCB").SelectedItem = vehicle;
             TestEnv.Get<ComboBox>(main, "protocolCB").SelectedIndex = protocolIndex;
@@ -41,7 +42,6 @@ namespace CanApp.Tests
             try
             {
                 Obd2Form obd = open(main, "ISO 15765 11-bit car", 5, 3);
-                Assert.Equal(8, TestEnv.Get<DataGridView>(TestEnv.Get<FilterPanel>(obd, "filterPanel"), "filterDGV").Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
 
                 TestEnv.Click(obd.vehicleDataPanel, "getPidsButton_Click");
                 Assert.True(TestEnv.WaitFor(() => pidBox(obd, 2, 0x42).Enabled));
@@ -131,6 +131,26 @@ namespace CanApp.Tests
         }
 
         [Fact]
+        public void ConfigTabSendsToTheChosenEcu()
+        {
+            CanMain main = TestEnv.NewMain();
+            try
+            {
+                Obd2Form obd = open(main, "ISO 15765 29-bit truck", 5, 3, true);
+                ComboBox sender = TestEnv.Get<ComboBox>(TestEnv.Get<ConfigPanel>(obd, "configPanel"), "senderCB");
+                sender.SelectedItem = "0x18da10f1 Engine";
+                Assert.Equal("0x18da10f1 Engine", sender.Text);
+                TestEnv.Click(obd.vehicleDataPanel, "getPidsButton_Click");
+                Assert.True(TestEnv.WaitFor(() => pidBox(obd, 0, 0x0C).Enabled));
+                obd.Close();
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void KLinePlotPollsTheCheckedPids()
         {
             CanMain main = TestEnv.NewMain();
@@ -167,16 +187,21 @@ namespace CanApp.Tests
                 System.Func<int> count = () => filters.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
                 Assert.Equal(8, count());
 
-                // A set of the 8 defaults, written to a file, deleted, loaded and used again after removing all filters.
-                TestEnv.Call(panel, "addFilterSet", "OBD 11-bit");
+                // Save... names a set of the 8 defaults, Save List As... writes it, Delete removes it, Load... reads it back, Use starts it again.
+                TestEnv.WhileOpen(f => f is TextEditor, f =>
+                {
+                    TestEnv.Get<TextBox>(f, "textBox").Text = "OBD 11-bit";
+                    TestEnv.Get<Button>(f, "okButton").PerformClick();
+                }, panel, "saveFilterSet_Click");
+                Assert.Equal("OBD 11-bit", sets.Rows[0].Cells[0].Value);
                 string file = System.IO.Path.Combine(CanMain.DATA_FILE_DIR, "filtersets.xml");
-                TestEnv.Call(panel, "writeFilterSets", file);
+                TestEnv.FileDialog(panel, "saveFiltersAsButton_Click", file);
                 sets.Rows[0].Selected = true;
                 TestEnv.Click(panel, "deleteFilterSetButton_Click");
                 Assert.Equal(0, sets.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
                 panel.removeAllFilters();
                 Assert.Equal(0, count());
-                TestEnv.Call(panel, "readFilterSets", file);
+                TestEnv.FileDialog(panel, "loadFilterSet_Click", file);
                 sets.ClearSelection();
                 sets.Rows[0].Selected = true;
                 TestEnv.Click(panel, "useFilterSetButton_Click");

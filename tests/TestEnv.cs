@@ -106,6 +106,37 @@ namespace CanApp.Tests
             }
         }
 
+        // Runs o's handler and, once a form that match takes shows (a modal dialog), act on it; closes it after if act did not.
+        public static void WhileOpen(Func<Form, bool> match, Action<Form> act, object o, string handler)
+        {
+            Exception error = null;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form form = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<Form>(Application.OpenForms), f => f.Visible && match(f));
+                if (form == null) return;
+                timer.Stop();
+                try { act(form); }
+                catch (Exception ex) { error = ex; }
+                if (!form.IsDisposed && form.Visible && form.DialogResult == DialogResult.None) form.Close();
+            };
+            timer.Start();
+            try { Click(o, handler); }
+            finally { timer.Dispose(); }
+            if (error != null) throw new Exception(handler + ": " + error.Message, error);
+        }
+
+        // Answers the file dialog that o's handler opens with a path, as a user types it and presses Save or Open.
+        public static void FileDialog(object o, string handler, string path)
+        {
+            WhileOpen(f => f.GetType().Name == "DialogForm", f =>
+            {
+                FileDialog dialog = Get<FileDialog>(f, "owner");
+                Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                Get<Button>(dialog, "openSaveButton").PerformClick();
+            }, o, handler);
+        }
+
         // Pumps until the condition holds or the time is out.
         public static bool WaitFor(Func<bool> cond, int ms = 5000)
         {
