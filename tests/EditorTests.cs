@@ -73,6 +73,13 @@ namespace CanApp.Tests
 
                         Assert.Equal(0.25, sensors["sensorScalefactor", 0].Value);
                         Assert.True(type(sensors, 0, "sensorScalefactor", "0.5"));
+
+                        // A new PID, id first (Mono then enters its row again), named after Can Plot is ticked.
+                        int added = pids.Rows.Count - 1;
+                        Assert.True(type(pids, added, "pid", "0xE0"));
+                        TestEnv.Call(f, "pidListDgv_RowEnter", pids, new DataGridViewCellEventArgs(0, added));
+                        pids["canPlot", added].Value = true;
+                        Assert.True(type(pids, added, "name", "New PID"));
                         TestEnv.Click(f, "saveButton_Click");
                         TestEnv.Click(f, "closeButton_Click");
                     });
@@ -83,6 +90,7 @@ namespace CanApp.Tests
                         DataGridView pids = TestEnv.Get<DataGridView>(f, "pidListDgv");
                         pids.CurrentCell = pids["name", rowOf(pids, "pid", "0x0C")];
                         Assert.Equal(0.5, TestEnv.Get<DataGridView>(f, "sensorDataDgv")["sensorScalefactor", 0].Value);
+                        Assert.Equal(true, pids["canPlot", rowOf(pids, "name", "New PID")].Value);
                     });
                 }
             }
@@ -111,13 +119,18 @@ namespace CanApp.Tests
                         pressDelete(modes);
                         Assert.Contains("You are not permitted to delete a secured record.", boxes.texts.Single());
                         boxes.answer = DialogResult.Yes;
+                        int added = modes.Rows.Count - 1;  // a new mode, its Secured box never clicked
+                        Assert.True(type(modes, added, "modeId", "0x30"));
+                        Assert.True(type(modes, added, "modeName", "New mode"));
+                        pressDelete(modes);
+                        Assert.Contains("Do you want to delete '0x30'?", boxes.texts[1]);
                         modes.CurrentCell = modes["modeName", rowOf(modes, "modeId", "0x08")];
                         pressDelete(modes);
-                        Assert.Contains("Do you want to delete '0x08'?", boxes.texts[1]);
+                        Assert.Contains("Do you want to delete '0x08'?", boxes.texts[2]);
                         TestEnv.Click(f, "saveButton_Click");
                         TestEnv.Click(f, "closeButton_Click");
                     });
-                    Assert.Equal(2, boxes.texts.Count);
+                    Assert.Equal(3, boxes.texts.Count);
 
                     whileOpen<ModeManager>(main, "modesMI_Click", f =>
                     {
@@ -176,7 +189,10 @@ namespace CanApp.Tests
                     whileOpen<ParametersManager>(main, "parametersMI_Click", f =>
                     {
                         DataGridView prms = TestEnv.Get<DataGridView>(f, "paramsDgv");
-                        int row = rowOf(prms, "parameterName", "NODE_ADDRESS");
+                        int row = rowOf(prms, "parameterName", "NODE_ADDRESS"), added = prms.Rows.Count - 1;
+                        // A new parameter gets its description and protocols before its min and max.
+                        Assert.True(type(prms, added, "parameterId", "0x40"));
+                        Assert.True(type(prms, added, "parameterName", "NEW_PARAM"));
                         // Double clicks on the description and protocols cells open TextEditor and ProtocolsEditor.
                         Timer dialogs = new Timer { Interval = 50 };
                         dialogs.Tick += delegate
@@ -193,9 +209,14 @@ namespace CanApp.Tests
                             }
                         };
                         dialogs.Start();
-                        TestEnv.Call(f, "paramsDgv_CellDoubleClick", prms, new DataGridViewCellEventArgs(prms.Columns["parameterDescription"].Index, row));
-                        TestEnv.Call(f, "paramsDgv_CellDoubleClick", prms, new DataGridViewCellEventArgs(prms.Columns["parameterProtocols"].Index, row));
+                        foreach (int r in new[] { row, added })
+                        {
+                            TestEnv.Call(f, "paramsDgv_CellDoubleClick", prms, new DataGridViewCellEventArgs(prms.Columns["parameterDescription"].Index, r));
+                            TestEnv.Call(f, "paramsDgv_CellDoubleClick", prms, new DataGridViewCellEventArgs(prms.Columns["parameterProtocols"].Index, r));
+                        }
                         dialogs.Dispose();
+                        Assert.True(type(prms, added, "parameterMin", "0x00"));
+                        Assert.True(type(prms, added, "parameterMax", "0xff"));
                         Assert.Equal("J1850VPW,J1850PWM", prms["parameterProtocols", row].Value);
                         TestEnv.Click(f, "saveButton_Click");
 
@@ -209,10 +230,13 @@ namespace CanApp.Tests
                 }
                 ParametersFileAccess file = new ParametersFileAccess(main);
                 file.load();
-                Assert.Equal(35, file.paramlist.Count);
+                Assert.Equal(36, file.paramlist.Count);
                 parameteritem p = file.paramlist.Single(x => x.name == "NODE_ADDRESS");
                 Assert.Equal("Physical address of the tester", p.description);
                 Assert.Equal(new[] { 1, 2 }, p.protocols);
+                parameteritem n = file.paramlist.Single(x => x.name == "NEW_PARAM");
+                Assert.Equal(p.description, n.description);
+                Assert.Equal(new[] { 1 }, n.protocols);
             }
             finally
             {

@@ -275,7 +275,7 @@ namespace CanApp.DataMgmt
                 DataGridViewRow row = pidListRows[pidIx];
                 DataGridViewCellCollection cells = row.Cells;
                 String pid = (String)cells["pid"].Value;
-                if (pid != null && pidGroupIx >= 0 && pidGroupIx < pidGroups.Count)
+                if (pid != null && pidGroupIx >= 0 && pidGroupIx < pidGroups.Count && pidIx < pidGroups[pidGroupIx].pids.Count)
                 {
                     // get the corresponding pid list item
                     pidgroup.pidlist pl = pidGroups[pidGroupIx].pids[pidIx];
@@ -400,6 +400,7 @@ namespace CanApp.DataMgmt
                                     // update the new or existing pid list item
                                     pIt.name = (String)pidCells["name"].Value;
                                     pIt.pid = (String)pidCells["pid"].Value;
+                                    pIt.canPlot = Convert.ToBoolean(pidCells["canPlot"].Value);
 
                                     // make sure the sensor list is active
                                     sensorDataDgv.ReadOnly = false;

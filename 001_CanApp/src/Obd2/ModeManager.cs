@@ -168,7 +168,7 @@ namespace CanApp.DataMgmt
 
             if (mode != null)
             {
-                if ((bool)cells["modeSecured"].Value)
+                if (Convert.ToBoolean(cells["modeSecured"].Value))
                 {
                     MessageBox.Show("You are not permitted to delete a secured record.",
                         "Access Denied",

@@ -209,6 +209,7 @@ namespace CanApp.DataMgmt
 
 							cells["paramItem"].Value = p;
 							p.id = Utils.hexParse((string)cells["parameterId"].Value);
+							updateProtocols(getCurrentProtocols((string)cells["parameterProtocols"].Value), out p.protocols);
 						}
 
 						p.name = (string)cells["parameterName"].Value;
@@ -287,7 +288,10 @@ namespace CanApp.DataMgmt
 							string s = updateProtocols(pe.selected, out newProtocols);
 							cells["parameterProtocols"].Value = s;
 							parameteritem p = (parameteritem)cells["paramItem"].Value;
-							p.protocols = newProtocols;
+							if (p != null)
+							{
+								p.protocols = newProtocols;
+							}
 							dirty = true;
 						}
 					}
