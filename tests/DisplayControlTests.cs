@@ -16,7 +16,7 @@ namespace CanApp.Tests
         {
             obd.resultPanel.clear();
             obd.parseData(response);
-            return TestEnv.Get<FlowLayoutPanel>(obd.resultPanel, "resultFLP").Controls.OfType<T>().Single();
+            return obd.resultPanel.Controls.OfType<T>().Single();
         }
 
         static string text(Control c, string name)

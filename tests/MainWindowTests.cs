@@ -66,5 +66,30 @@ namespace CanApp.Tests
                 main.Close();
             }
         }
+
+        [Fact]
+        public void CanLoggerRowsFitTheirTextAndClosingWhileListeningStopsTheListener()
+        {
+            CanMain main = TestEnv.NewMain();
+            try
+            {
+                TestEnv.Click(main, "canLoggerBT_Click");
+                DataListForm logger = Application.OpenForms.OfType<DataListForm>().Single();
+                TestEnv.Click(logger, "startBT_Click");
+                DataGridView grid = TestEnv.Get<DataGridView>(logger, "tracedata");
+                Assert.True(TestEnv.WaitFor(() => grid.Rows.Count > 0 && grid.Rows[0].Cells[2].Value != null));
+                // Mono paints a cell's text only in a row 4 pixels taller than its line.
+                Assert.True(grid.Rows[0].Height - 4 >= TextRenderer.MeasureText("00", grid.RowsDefaultCellStyle.Font).Height);
+
+                logger.Close();
+                TestEnv.Pump(500);
+                Assert.Contains("CAN Msg Listener Thread stopped.\r\nPassThruDisconnect(", TestEnv.Log(main));
+                Assert.Equal(-1, main.getProtocol());
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }

@@ -30,7 +30,7 @@ namespace CanApp.Tests
 
         static DataGridView simpleGrid(ResultPanel panel)
         {
-            SimpleData data = (SimpleData)TestEnv.Get<FlowLayoutPanel>(panel, "resultFLP").Controls.Cast<Control>().Single(c => c is SimpleData);
+            SimpleData data = (SimpleData)panel.Controls.Cast<Control>().Single(c => c is SimpleData);
             return TestEnv.Get<DataGridView>(data, "dataGridView1");
         }
 
@@ -53,18 +53,26 @@ namespace CanApp.Tests
                 obd.vehicleDataPanel.pidGroups[7 + 7].cbArr[0].Checked = true;  // 22 10 01
                 obd.vehicleDataPanel.pidGroups[7 + 7 + 1].cbArr[1].Checked = true;  // SSM A8 address 0x000008
                 TestEnv.Click(obd.vehicleDataPanel, "viewDataBT_Click");
-                Assert.True(TestEnv.WaitFor(() => TestEnv.Get<FlowLayoutPanel>(obd.resultPanel, "resultFLP").Controls.OfType<SimpleData>().Any()
-                    && simpleGrid(obd.resultPanel).Rows.Count >= 3));
-                Assert.True(TestEnv.Get<FlowLayoutPanel>(obd.resultPanel, "resultFLP").Controls.OfType<MonitorStatus>().Any());
+                Assert.True(TestEnv.WaitFor(() => obd.resultPanel.Controls.OfType<SimpleData>().Any() && simpleGrid(obd.resultPanel).Rows.Count >= 3));
+                Assert.True(obd.resultPanel.Controls.OfType<MonitorStatus>().Any());
                 string[] names = simpleGrid(obd.resultPanel).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
                 Assert.Contains("Engine RPM", names);
                 Assert.Contains("Engine oil temperature", names);
                 Assert.Contains("Coolant temperature", names);
 
+                // The Snapshot tab's "Clear" empties it; the next Get Data shows its results there again.
+                using (new TestEnv.MessageBoxCloser(DialogResult.OK))
+                {
+                    TestEnv.Get<Button>(obd, "clearSnapshotBT").PerformClick();
+                    Assert.True(TestEnv.WaitFor(() => obd.resultPanel.Controls.Count == 0));
+                }
+                TestEnv.Click(obd.vehicleDataPanel, "viewDataBT_Click");
+                Assert.True(TestEnv.WaitFor(() => obd.resultPanel.Controls.OfType<SimpleData>().Any() && simpleGrid(obd.resultPanel).Rows.Count >= 3));
+
                 TestEnv.Click(obd.vehicleDataPanel, "getFfPidsButton_Click");
                 TestEnv.Pump(500);
                 TestEnv.Click(obd.vehicleDataPanel, "getFfDataButton_Click");
-                Assert.True(TestEnv.WaitFor(() => TestEnv.Get<FlowLayoutPanel>(obd.freezeFramePanel, "resultFLP").Controls.OfType<SimpleData>().Any()));
+                Assert.True(TestEnv.WaitFor(() => obd.freezeFramePanel.Controls.OfType<SimpleData>().Any()));
                 Assert.Equal("Engine RPM", simpleGrid(obd.freezeFramePanel).Rows[0].Cells[0].Value);
 
                 obd.Close();
@@ -136,8 +144,10 @@ namespace CanApp.Tests
             CanMain main = TestEnv.NewMain();
             try
             {
+                main.checksumCB.Checked = true;  // the application adds and checks the checksums, not the device
                 Obd2Form obd = open(main, "K-line car", 3, 0);
-                pidBox(obd, 0, 0x0C).Enabled = true;
+                TestEnv.Click(obd.vehicleDataPanel, "getPidsButton_Click");
+                Assert.True(TestEnv.WaitFor(() => pidBox(obd, 2, 0x42).Enabled));
                 pidBox(obd, 0, 0x0C).Checked = true;
                 TestEnv.Get<NumericUpDown>(obd.vehicleDataPanel, "pollUpDown").Value = 200;
                 TestEnv.Click(obd.vehicleDataPanel, "startPlot_Click");
@@ -146,6 +156,8 @@ namespace CanApp.Tests
                 TestEnv.Click(obd.vehicleDataPanel, "stopPlot_Click");
                 Assert.False(obd.isPlotting());
                 Assert.Contains("Added point(s) Engine RPM.", TestEnv.Log(main));
+                TestEnv.Click(obd.ssmPanel, "ssmInitBT_Click");
+                Assert.True(TestEnv.WaitFor(() => TestEnv.Get<ListBox>(obd.ssmPanel, "capabilitiesLB").Items.Count == 14));
                 obd.Close();
             }
             finally

@@ -244,6 +244,7 @@ namespace CanApp
             {
                 ecuCLB.Items.Add(ecu.id + " " + ecu.name, true);
             }
+            ecuCLB.Invalidate();   // Mono paints each added item before its check is set
             showPidgroups(v);
 
             preference p = new preference();
@@ -307,6 +308,8 @@ namespace CanApp
                 appendText("Firmware: " + firmwareVersion + ", DLL: " + dllVersion + ", API: " + apiVersion + "\r\n", 3);
             }
             uint flags = getSelectedFlags(glue.getConnFlags(), connFlagsCLB);
+            if (checksumCB.Checked)
+                flags |= PassThruGlue.connflags.ISO9141_NO_CHECKSUM;   // the application adds and checks the K-line checksums
             uint speed = commSpeedCB.SelectedIndex >= 0 ? commspeedFileAccess.commspeeds[commSpeedCB.SelectedIndex].bps : 500000;
             if (!errTest(glue.Gl_PassThruConnect(protocol.id, flags, speed), out err))
             {

@@ -74,7 +74,7 @@ namespace CanApp {
 			dataGridViewCellStyle11.SelectionBackColor = System.Drawing.Color.Yellow;
 			dataGridViewCellStyle11.SelectionForeColor = System.Drawing.Color.Black;
 			this.tracedata.RowsDefaultCellStyle = dataGridViewCellStyle11;
-			this.tracedata.RowTemplate.Height = 12;
+			this.tracedata.RowTemplate.Height = 16;
 			this.tracedata.ShowEditingIcon = false;
 			this.tracedata.Size = new System.Drawing.Size(950, 561);
 			this.tracedata.TabIndex = 0;

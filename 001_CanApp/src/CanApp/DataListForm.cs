@@ -31,6 +31,7 @@ namespace CanApp {
 		}
 
 		private void DataListForm_FormClosing(object sender, FormClosingEventArgs e) {
+			stopHandler();
 			parent.childClosed();
 		}
 

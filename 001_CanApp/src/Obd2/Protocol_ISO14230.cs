@@ -54,6 +54,7 @@ namespace CanApp.Obd2
             {
                 checksum = ((rxmsg.Data)[rxmsg.DataSize - 1]) & 0xff;
                 calcchecksum = CanMain.getChecksum(rxmsg.Data, 0, rxmsg.DataSize - 1);
+                rxmsg.DataSize--;   // the checksum is not data (the device is told ISO9141_NO_CHECKSUM)
             }
 
             string payloadStr = "N/A due to error";

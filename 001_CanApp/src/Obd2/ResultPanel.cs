@@ -6,7 +6,7 @@ namespace CanApp.Obd2
     /// <summary>
     /// The Snapshot and Freeze Frame tabs: a scrolling list of the display controls built from the responses.
     /// </summary>
-    public class ResultPanel : UserControl
+    public class ResultPanel : FlowLayoutPanel
     {
         private System.ComponentModel.IContainer components = null;
         private Obd2Form parent;
@@ -19,20 +19,25 @@ namespace CanApp.Obd2
 
         public void add(Control control)
         {
-            resultFLP.Controls.Add(control);
+            Controls.Add(control);
         }
 
         public void clear()
         {
-            // Obd2Form.simpleData is added to a panel once and then filled: forget it when it goes.
-            if (parent.simpleData != null && resultFLP.Controls.Contains(parent.simpleData))
+            while (Controls.Count > 0)
+            {
+                Controls[0].Dispose();
+            }
+        }
+
+        // Obd2Form.simpleData is added to a panel once and then filled: forget it when it goes (clear(), "Clear").
+        protected override void OnControlRemoved(ControlEventArgs e)
+        {
+            if (e.Control == parent.simpleData)
             {
                 parent.simpleData = null;
             }
-            while (resultFLP.Controls.Count > 0)
-            {
-                resultFLP.Controls[0].Dispose();
-            }
+            base.OnControlRemoved(e);
         }
 
         public void hideText()
@@ -54,44 +59,30 @@ namespace CanApp.Obd2
         private void InitializeComponent()
         {
             this.infoLabel = new System.Windows.Forms.Label();
-            this.resultFLP = new System.Windows.Forms.FlowLayoutPanel();
             this.SuspendLayout();
             // 
             // infoLabel
             // 
-            this.infoLabel.Dock = System.Windows.Forms.DockStyle.Top;
-            this.infoLabel.Location = new System.Drawing.Point(0, 0);
+            this.infoLabel.Location = new System.Drawing.Point(3, 0);
             this.infoLabel.Name = "infoLabel";
             this.infoLabel.Padding = new System.Windows.Forms.Padding(3);
-            this.infoLabel.Size = new System.Drawing.Size(1116, 23);
+            this.infoLabel.Size = new System.Drawing.Size(1110, 23);
             this.infoLabel.TabIndex = 0;
             this.infoLabel.Text = "No data yet: check PIDs in the Vehicle Data tab and click \"Get Data\"; the results are shown here.";
             // 
-            // resultFLP
-            // 
-            this.resultFLP.AutoScroll = true;
-            this.resultFLP.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.resultFLP.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
-            this.resultFLP.Location = new System.Drawing.Point(0, 23);
-            this.resultFLP.Name = "resultFLP";
-            this.resultFLP.Size = new System.Drawing.Size(1116, 584);
-            this.resultFLP.TabIndex = 1;
-            this.resultFLP.WrapContents = false;
-            // 
             // ResultPanel
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.resultFLP);
+            this.AutoScroll = true;
             this.Controls.Add(this.infoLabel);
             this.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             this.Name = "ResultPanel";
             this.Size = new System.Drawing.Size(1116, 607);
+            this.WrapContents = false;
             this.ResumeLayout(false);
         }
 
         private Label infoLabel;
-        private FlowLayoutPanel resultFLP;
 
         #endregion
     }

@@ -28,6 +28,7 @@ namespace CanApp.Obd2
         TabPage configTab;
         TabPage filterTab;
         TabPage resultTab;
+        Button clearSnapshotBT;
         SaveFileDialog saveFileDialog1;
         TabPage plotTab;
         FlowLayoutPanel plotFLP;
@@ -81,6 +82,7 @@ namespace CanApp.Obd2
             this.dtcTab = new System.Windows.Forms.TabPage();
             this.vehicleInfoTab = new System.Windows.Forms.TabPage();
             this.resultTab = new System.Windows.Forms.TabPage();
+            this.clearSnapshotBT = new System.Windows.Forms.Button();
             this.plotTab = new System.Windows.Forms.TabPage();
             this.plotFLP = new System.Windows.Forms.FlowLayoutPanel();
             this.testTab = new System.Windows.Forms.TabPage();
@@ -89,6 +91,7 @@ namespace CanApp.Obd2
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.toolStripProgressBar1 = new System.Windows.Forms.ToolStripProgressBar();
             this.tabControl.SuspendLayout();
+            this.resultTab.SuspendLayout();
             this.plotTab.SuspendLayout();
             this.statusStrip1.SuspendLayout();
             this.SuspendLayout();
@@ -176,13 +179,24 @@ namespace CanApp.Obd2
             // 
             // resultTab
             // 
+            this.resultTab.Controls.Add(this.clearSnapshotBT);
             this.resultTab.Location = new System.Drawing.Point(4, 22);
             this.resultTab.Name = "resultTab";
-            this.resultTab.Padding = new System.Windows.Forms.Padding(3);
+            this.resultTab.Padding = new System.Windows.Forms.Padding(3, 32, 3, 3);
             this.resultTab.Size = new System.Drawing.Size(1122, 613);
             this.resultTab.TabIndex = 6;
             this.resultTab.Text = "Snapshot";
             this.resultTab.UseVisualStyleBackColor = true;
+            // 
+            // clearSnapshotBT
+            // 
+            this.clearSnapshotBT.Location = new System.Drawing.Point(6, 6);
+            this.clearSnapshotBT.Name = "clearSnapshotBT";
+            this.clearSnapshotBT.Size = new System.Drawing.Size(75, 23);
+            this.clearSnapshotBT.TabIndex = 0;
+            this.clearSnapshotBT.Text = "Clear";
+            this.clearSnapshotBT.UseVisualStyleBackColor = true;
+            this.clearSnapshotBT.Click += new System.EventHandler(this.clearSnapshotBT_Click);
             // 
             // plotTab
             // 
@@ -256,6 +270,7 @@ namespace CanApp.Obd2
             this.Text = "OBD-II Communication";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Obd2Form_FormClosing);
             this.tabControl.ResumeLayout(false);
+            this.resultTab.ResumeLayout(false);
             this.plotTab.ResumeLayout(false);
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
