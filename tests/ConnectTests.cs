@@ -62,13 +62,15 @@ namespace CanApp.Tests
                 TestEnv.Click(logger, "addTxtBT_Click");
                 TestEnv.Click(logger, "stopBT_Click");
 
-                // Test mode makes its own frames, ids 0 to 5, without the device.
+                // Test mode makes its own frames, ids 0 to 5, without the device; closing while it runs stops the listener first.
                 TestEnv.Get<CheckBox>(logger, "testCB").Checked = true;
                 TestEnv.Click(logger, "startBT_Click");
                 Assert.True(TestEnv.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => "01 02 03".Equals(r.Cells[3].Value))));
-                TestEnv.Click(logger, "stopBT_Click");
+                // Mono paints a cell's text only in a row 4 pixels taller than its line.
+                Assert.True(grid.Rows[0].Height - 4 >= TextRenderer.MeasureText("00", grid.RowsDefaultCellStyle.Font).Height);
                 logger.Close();
-                TestEnv.Pump(100);
+                TestEnv.Pump(500);
+                Assert.Contains("CAN Msg Listener Thread stopped.\r\nPassThruDisconnect(", TestEnv.Log(main));
                 Assert.Equal(-1, main.getProtocol());
 
                 string file = Directory.GetFiles(CanMain.DATA_FILE_DIR, "CanLog_*.asc").Single();
