@@ -42,7 +42,18 @@ namespace CanApp.Obd2
 
         public void hideText()
         {
-            infoLabel.Visible = false;
+            showText = false;
+            Invalidate();
+        }
+
+        // The hint is painted, not a control: "Clear" (Controls.Clear()) removes only the results.
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (showText)
+            {
+                TextRenderer.DrawText(e.Graphics, "No data yet: check PIDs in the Vehicle Data tab and click \"Get Data\"; the results are shown here.", Font, new System.Drawing.Point(6, 6), ForeColor);
+            }
         }
 
         #region WinForms Methods
@@ -58,22 +69,11 @@ namespace CanApp.Obd2
 
         private void InitializeComponent()
         {
-            this.infoLabel = new System.Windows.Forms.Label();
             this.SuspendLayout();
-            // 
-            // infoLabel
-            // 
-            this.infoLabel.Location = new System.Drawing.Point(3, 0);
-            this.infoLabel.Name = "infoLabel";
-            this.infoLabel.Padding = new System.Windows.Forms.Padding(3);
-            this.infoLabel.Size = new System.Drawing.Size(1110, 23);
-            this.infoLabel.TabIndex = 0;
-            this.infoLabel.Text = "No data yet: check PIDs in the Vehicle Data tab and click \"Get Data\"; the results are shown here.";
             // 
             // ResultPanel
             // 
             this.AutoScroll = true;
-            this.Controls.Add(this.infoLabel);
             this.Dock = System.Windows.Forms.DockStyle.Fill;
             this.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             this.Name = "ResultPanel";
@@ -82,7 +82,7 @@ namespace CanApp.Obd2
             this.ResumeLayout(false);
         }
 
-        private Label infoLabel;
+        private bool showText = true;
 
         #endregion
     }
