@@ -69,11 +69,23 @@ namespace CanApp.Tests
                 TestEnv.Click(obd.vehicleDataPanel, "viewDataBT_Click");
                 Assert.True(TestEnv.WaitFor(() => obd.resultPanel.Controls.OfType<SimpleData>().Any() && simpleGrid(obd.resultPanel).Rows.Count >= 3));
 
+                PidCheckBox ssmBox = obd.vehicleDataPanel.pidGroups[7 + 7 + 1].cbArr[1];
+                pidBox(obd, 0, 0x01).Checked = obd.vehicleDataPanel.pidGroups[7 + 7].cbArr[0].Checked = ssmBox.Checked = false;
                 TestEnv.Click(obd.vehicleDataPanel, "getFfPidsButton_Click");
                 TestEnv.Pump(500);
                 TestEnv.Click(obd.vehicleDataPanel, "getFfDataButton_Click");
                 Assert.True(TestEnv.WaitFor(() => obd.freezeFramePanel.Controls.OfType<SimpleData>().Any()));
                 Assert.Equal("Engine RPM", simpleGrid(obd.freezeFramePanel).Rows[0].Cells[0].Value);
+
+                // An SSM read right after it goes to a new table on the Snapshot tab, not to the Freeze Frame tab's.
+                pidBox(obd, 0, 0x0C).Checked = false;
+                ssmBox.Checked = true;
+                TestEnv.Click(obd.vehicleDataPanel, "viewDataBT_Click");
+                Assert.True(TestEnv.WaitFor(() => obd.resultPanel.Controls.OfType<SimpleData>().Count() == 2));
+                DataGridView ssmRows = TestEnv.Get<DataGridView>(obd.resultPanel.Controls.OfType<SimpleData>().Last(), "dataGridView1");
+                Assert.True(TestEnv.WaitFor(() => ssmRows.Rows.Count == 1));
+                Assert.Equal("Coolant temperature", ssmRows.Rows[0].Cells[0].Value);
+                Assert.Single(simpleGrid(obd.freezeFramePanel).Rows);
 
                 obd.Close();
                 TestEnv.Pump(200);

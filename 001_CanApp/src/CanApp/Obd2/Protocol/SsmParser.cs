@@ -100,7 +100,7 @@ namespace CanApp.Obd2.Protocol {
         }
 
         private void checkCreateSimpleData() {
-            if (this.obd2Form.simpleData == null) {
+            if (this.obd2Form.simpleData == null || !this.obd2Form.resultPanel.Contains(this.obd2Form.simpleData)) {
                 this.obd2Form.simpleData = new SimpleData("Simple Data");
                 this.obd2Form.resultPanel.add(this.obd2Form.simpleData);
             }
