@@ -51,7 +51,8 @@ namespace CanApp.Tests
                 pidBox(obd, 0, 0x01).Checked = true;
                 pidBox(obd, 0, 0x0C).Checked = true;
                 obd.vehicleDataPanel.pidGroups[7 + 7].cbArr[0].Checked = true;  // 22 10 01
-                obd.vehicleDataPanel.pidGroups[7 + 7 + 1].cbArr[1].Checked = true;  // SSM A8 address 0x000008
+                PidCheckBox ssmBox = obd.vehicleDataPanel.pidGroups[7 + 7 + 1].cbArr[1];  // SSM A8 address 0x000008
+                ssmBox.Checked = true;
                 TestEnv.Click(obd.vehicleDataPanel, "viewDataBT_Click");
                 Assert.True(TestEnv.WaitFor(() => obd.resultPanel.Controls.OfType<SimpleData>().Any() && simpleGrid(obd.resultPanel).Rows.Count >= 3));
                 Assert.True(obd.resultPanel.Controls.OfType<MonitorStatus>().Any());
@@ -69,7 +70,6 @@ namespace CanApp.Tests
                 TestEnv.Click(obd.vehicleDataPanel, "viewDataBT_Click");
                 Assert.True(TestEnv.WaitFor(() => obd.resultPanel.Controls.OfType<SimpleData>().Any() && simpleGrid(obd.resultPanel).Rows.Count >= 3));
 
-                PidCheckBox ssmBox = obd.vehicleDataPanel.pidGroups[7 + 7 + 1].cbArr[1];
                 pidBox(obd, 0, 0x01).Checked = obd.vehicleDataPanel.pidGroups[7 + 7].cbArr[0].Checked = ssmBox.Checked = false;
                 TestEnv.Click(obd.vehicleDataPanel, "getFfPidsButton_Click");
                 TestEnv.Pump(500);
