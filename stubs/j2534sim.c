@@ -781,10 +781,10 @@ static int do_config(int io, SCONFIG_LIST *l)
 static int do_ioctl(uint32_t id, uint32_t io, void *in, void *out)
 {
     int r, i, j;
-    if (io == READ_VBATT || io == READ_PROG_VOLTAGE) {   /* device id or channel id */
+    if (io == READ_VBATT || io == READ_PROG_VOLTAGE) {   /* on the device id */
         STATE s;
-        if (!dev.open || (id != DEVICE_ID && (!ch.id || id != (uint32_t)ch.id)))
-            return ret(ERR_INVALID_DEVICE_ID, "no open device or channel %d", (int)id);
+        if (!dev.open || id != DEVICE_ID)
+            return ret(ERR_INVALID_DEVICE_ID, "device %d is not open", (int)id);
         if (!out) return ret(ERR_NULL_PARAMETER, "pOutput is NULL");
         state_at(now() - t0, &s);
         *(uint32_t *)out = io == READ_VBATT ? (uint32_t)(s.volts * 1000) : dev.progmv;

@@ -243,7 +243,10 @@ namespace CanApp.Tests
                 Assert.Equal("00 00 07 ea ", filters.Rows[10].Cells[3].Value);
                 filters.ClearSelection();
                 filters.Rows[10].Selected = true;
-                TestEnv.Click(panel, "removeFilterBT_Click");
+                using (new TestEnv.MessageBoxCloser(DialogResult.Yes))
+                {
+                    TestEnv.Click(panel, "removeFilterBT_Click");
+                }
                 Assert.Equal(10, count());
                 obd.Close();
             }

@@ -18,6 +18,7 @@ namespace CanApp {
 		private Protocols protocol;
 		private string secStr = "";
 		private object lockObject = new Object();
+		private int filterId = -1;
 
 		public delegate bool setDataFunc(long count, string timestamp, string msgIdStr, string data);
 		public delegate void stopHandlerFunc();
@@ -52,7 +53,9 @@ namespace CanApp {
 					DataGridViewRowCollection rows = tracedata.Rows;
 
 					if(rows.Count > 1000) {
+						hashtable.Remove(rows[0].Cells[2].Value);
 						rows.RemoveAt(0);
+						foreach(object key in hashtable.Keys.Cast<object>().ToArray()) hashtable[key] = (int)hashtable[key] - 1;
 					}
 					int index = 0;
 					if(hashtable.ContainsKey(msgIdStr)) {
@@ -69,7 +72,8 @@ namespace CanApp {
 					cells[2].Value = msgIdStr;
 					cells[3].Value = data;
 					retv = true;
-				} catch {
+				} catch(Exception ex) {
+					parent.appendText("Not able to display " + msgIdStr + ": " + ex.Message + "\r\n", 5);
 				}
 			}
 			return retv;
@@ -108,7 +112,7 @@ namespace CanApp {
 							sw.Write(secStr);
 							sw.Write(" 1  ");
 							sw.Write(canidstr2.PadRight(16, ' '));
-							sw.Write("Tx   ");
+							sw.Write("Rx   ");
 							sw.Write("d ");
 							sw.Write(String.Format("{0:x}", rxmsg.DataSize - 4) + " ");
 							sw.WriteLine(data);
@@ -145,6 +149,7 @@ namespace CanApp {
 
 		private void stopBT_Click(object sender, EventArgs e) {
 			stopHandler();
+			ptg.Gl_PassThruStopMsgFilter(filterId);
 			startBT.Enabled = true;
 			stopBT.Enabled = false;
 		}
@@ -155,8 +160,11 @@ namespace CanApp {
 				PASSTHRU_MSG pmp = CanMain.getMaskedMsg(5);
 				PASSTHRU_MSG* maskMsg = &pmf;
 				PASSTHRU_MSG* patternMsg = &pmp;
-				int filterId;
 				int retv = ptg.Gl_PassThruStartMsgFilter(1, maskMsg, patternMsg, null, out filterId);
+				string err;
+				if(!parent.errTest(retv, out err)) {
+					parent.appendText("Pass filter failed: " + err + "\r\n", 4);
+				}
 			}
 		}
 
@@ -210,8 +218,8 @@ namespace CanApp {
 				} // while(doRun)...
 			} // unsafe {}...
 
-			stopHandler();
 			parent.appendText("Thread ended.\r\n");
+			stopHandler();
 		}
 
 		public void stopHandler() {

@@ -782,7 +782,7 @@ namespace CanApp
         private void evapPressure(PASSTHRU_MSG rxmsg)
         {
             Int16 pa = (Int16)((rxmsg.Data[6] << 8 | rxmsg.Data[7]));
-            double kpa = pa / 4;
+            double kpa = pa / 4.0;
             formatData(rxmsg, DT_DECIMAL_FLOAT1, kpa);
         }
 
@@ -1245,8 +1245,8 @@ namespace CanApp
                 PlotDataItem.PlotDataItemValue[] data = new PlotDataItem.PlotDataItemValue[4]
                 {
                     new PlotDataItem.PlotDataItemValue(Color.Red, "EGR Temp A", dataA),
-                    new PlotDataItem.PlotDataItemValue(Color.Green, "EGR Temp B", dataC),
-                    new PlotDataItem.PlotDataItemValue(Color.Blue, "EGR Temp C", dataB),
+                    new PlotDataItem.PlotDataItemValue(Color.Green, "EGR Temp B", dataB),
+                    new PlotDataItem.PlotDataItemValue(Color.Blue, "EGR Temp C", dataC),
                     new PlotDataItem.PlotDataItemValue(Color.Magenta, "EGR Temp D", dataD)
                 };
                 PlotDataItem pdi = new PlotDataItem(150, getHeadTxt(rxmsg), rxmsg.Data[5], data);

@@ -761,7 +761,7 @@ namespace CanApp
         private void evapPressure(byte[] pidPayload)
         {
             Int16 val = (Int16)((pidPayload[0] << 8) | pidPayload[1]);
-            double quotient = val / 4;
+            double quotient = val / 4.0;
             formatData(DT_DECIMAL_FLOAT1, quotient);
         }
 
@@ -1174,7 +1174,7 @@ namespace CanApp
                 double b = (double)pidPayload[2] * 100.0 / 256.0;
                 double c = (double)pidPayload[3] * 100.0 / 256.0;
                 double d = (double)pidPayload[4] * 100.0 / 256.0;
-                PlotDataItem.PlotDataItemValue[] values = { new PlotDataItem.PlotDataItemValue(Color.Red, "EGR Temp A", a), new PlotDataItem.PlotDataItemValue(Color.Green, "EGR Temp B", c), new PlotDataItem.PlotDataItemValue(Color.Blue, "EGR Temp C", b), new PlotDataItem.PlotDataItemValue(Color.Magenta, "EGR Temp D", d) };
+                PlotDataItem.PlotDataItemValue[] values = { new PlotDataItem.PlotDataItemValue(Color.Red, "EGR Temp A", a), new PlotDataItem.PlotDataItemValue(Color.Green, "EGR Temp B", b), new PlotDataItem.PlotDataItemValue(Color.Blue, "EGR Temp C", c), new PlotDataItem.PlotDataItemValue(Color.Magenta, "EGR Temp D", d) };
                 PlotDataItem plotDataItem = new PlotDataItem(150, getHeadTxt(), pid, values);
                 parent.plotData(plotDataItem);
             }

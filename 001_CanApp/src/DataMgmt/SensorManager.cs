@@ -253,6 +253,7 @@ namespace CanApp.DataMgmt
                 }
                 else
                 {
+                    dirty = true;
                     pidGroups.Remove(group);
                 }
             }
@@ -483,6 +484,22 @@ namespace CanApp.DataMgmt
                         }
                     }
                 }
+                else if (col == 3 || (col >= 6 && col <= 15))     // byte count, scaling and zone columns
+                {
+                    String value = e.FormattedValue.ToString();
+                    if (value.Length > 0)
+                    {
+                        try
+                        {
+                            if (col == 3) Convert.ToUInt32(value); else Utils.getDouble(value);
+                        }
+                        catch
+                        {
+                            MessageBox.Show("'" + value + "' is invalid - cell must contain a numeric value");
+                            e.Cancel = true;
+                        }
+                    }
+                }
             }
         }
 
@@ -582,7 +599,7 @@ namespace CanApp.DataMgmt
 
                     // confirm deletion
                     if (MessageBox.Show("Do you want to delete '" +
-                        cCells["sensorName"].Value.ToString() + "'?", "Confirm", MessageBoxButtons.YesNo) == DialogResult.No)
+                        cCells["sensorName"].Value + "'?", "Confirm", MessageBoxButtons.YesNo) == DialogResult.No)
                     {
                         e.Cancel = true;
                     }

@@ -337,7 +337,8 @@ namespace CanApp.DataMgmt {
         }
         if (val1 >= 0) {
           try {
-            int val2 = carr[1] - 48;
+            int val2 = "0123".IndexOf(carr[1]);
+            if (val2 < 0) throw new FormatException("the second character may only be '0-3'.");
             int val3 = Convert.ToUInt16(code.Substring(2, 1), 16);
             int val4 = Convert.ToUInt16(code.Substring(3), 16);
             val3 = ((val3 & 0x0F) | ((val2 & 0x03) << 4) | ((val1 & 0x03) << 6));

@@ -274,7 +274,7 @@ namespace CanApp.Api
             }
             catch (ThreadAbortException e)
             {
-                throw e;
+                throw;
             }
             catch (Exception e)
             {
@@ -424,7 +424,7 @@ namespace CanApp.Api
         {
             uint _value;
             uint* pValue = &_value;
-            int ret = passThruInterface.X_PassThruIoctl(ChannelID, 3, null, (void*)pValue);
+            int ret = passThruInterface.X_PassThruIoctl(DeviceID, 3, null, (void*)pValue);
             value = _value;
             return ret;
         }
@@ -535,7 +535,7 @@ namespace CanApp.Api
         {
             uint _value;
             uint* pValue = &_value;
-            int ret = passThruInterface.X_PassThruIoctl(ChannelID, 14, null, (void*)pValue);
+            int ret = passThruInterface.X_PassThruIoctl(DeviceID, 14, null, (void*)pValue);
             value = _value;
             return ret;
         }

@@ -28,7 +28,7 @@ namespace CanApp.Obd2
             uint testerAddr = getTesterAddress();
             senderCB.Items.Clear();
 
-            if (vehicle.ecus.Count > 0)
+            if (vehicle.ecus.Count > 0 && vehicle.txaddrlist.Exists(a => !a.broadcast))
             {
                 vehicle.txaddrlist.Sort(Utils.addrlist_sorter);
                 XmlClass.vehicle.addrlist broadcast = null;
@@ -49,7 +49,7 @@ namespace CanApp.Obd2
                         break;
                     }
                 }
-                senderCB.Items.Add(broadcast.address);
+                if (broadcast != null) senderCB.Items.Add(broadcast.address);
                 uint baseAddr;
                 if (parent.parent.is29bit)
                 {

@@ -128,10 +128,10 @@ namespace CanApp.DataMgmt
                         if (mode == null)
                         {
                             mode = new XmlClass.modeitem();
-                            mode.mode = "0x" + Utils.hexParse(cells["modeId"].Value.ToString()).ToString("x2").ToUpper();
                             modegroups.Add(mode);
                             cells["modeItem"].Value = mode;
                         }
+                        mode.mode = "0x" + Utils.hexParse(cells["modeId"].Value.ToString()).ToString("x2").ToUpper();
                         mode.name = cells["modeName"].Value.ToString();
                         if (cells["modeSecured"].Value != null && cells["modeSecured"].Value.ToString().Length > 0)
                         {

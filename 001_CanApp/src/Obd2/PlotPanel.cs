@@ -49,6 +49,11 @@ namespace CanApp.Obd2 {
             if (disposing && components != null) {
                 components.Dispose();
             }
+            if (disposing) {
+                foreach (IDisposable d in new IDisposable[] { graphics, bmp, backBrush, axisBrush, redzoneBrush, yellowzoneBrush, bluezoneBrush, backPen, axisPen, redzonePen, yellowzonePen, bluezonePen }) {
+                    d.Dispose();
+                }
+            }
             base.Dispose(disposing);
         }
 
@@ -112,6 +117,7 @@ namespace CanApp.Obd2 {
             Graphics g = Graphics.FromHwnd(Handle);
 
             g.DrawImageUnscaled(bmp, 0, 0);
+            g.Dispose();
 
             base.OnPaint(e);
         }
@@ -174,6 +180,7 @@ namespace CanApp.Obd2 {
             graphics.DrawString(text, f, brush, position);
             Size textSize = TextRenderer.MeasureText(text, f);
             textPos += textSize.Width + 15;
+            f.Dispose();
         }
 
         protected void drawImageData (PlotDataItem.PlotDataItemValue[] values) {
@@ -211,6 +218,8 @@ namespace CanApp.Obd2 {
                 }
                 drawLine2(newPen, lastX, lastY[i], x, y);
                 lastY[i] = y;
+                newPen.Dispose();
+                newBrush.Dispose();
                 i++;
             }
             lastX = x;
@@ -240,7 +249,7 @@ namespace CanApp.Obd2 {
                     addPointFunc d = new addPointFunc(addPoint);
                     Invoke(d, v);
                 } catch (System.Threading.ThreadAbortException e) {
-                    throw e;
+                    throw;
                 } catch (TargetParameterCountException e) {
                     MessageBox.Show("Exception: " + e.Message + "\r\n");
                 } catch (ObjectDisposedException) {
@@ -258,7 +267,7 @@ namespace CanApp.Obd2 {
         private SaveFileDialog saveFileDialog1;
 
         #endregion DataMembers
-        private static string[] extensions = { ".png", ".gif", ".bmp", ".jpg", ".tiff", ".emf", ".wmf", ".exif" };
+        private static string[] extensions = { ".png", ".gif", ".bmp", ".jpg", ".tiff", ".emf", ".wmf", ".exif", ".jpeg", ".tif" };
 
         private void button1_Click (object sender, EventArgs e) {
             string sanitized = "";
@@ -315,9 +324,11 @@ namespace CanApp.Obd2 {
                             break;
 
                         case 3:
+                        case 8:
                             bmp.Save (fs, System.Drawing.Imaging.ImageFormat.Jpeg);
                             break;
                         case 4:
+                        case 9:
                             bmp.Save (fs, System.Drawing.Imaging.ImageFormat.Tiff);
                             break;
                         case 5:

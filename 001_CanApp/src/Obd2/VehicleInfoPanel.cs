@@ -55,7 +55,7 @@ namespace CanApp.Obd2 {
             for (int i = 0; i < 32; i++) {
                 bool haspid = ((bitmap >> (31 - i) & 1) == 1);
                 if (haspid) {
-                    parent.parent.appendText("   VID [0x" + String.Format("{0:x2} ",i) +  "]=" + PidGroup.viTxt00[i] + "\r\n");
+                    parent.parent.appendText("   VID [0x" + String.Format("{0:x2} ", i + 1) +  "]=" + PidGroup.viTxt00[i] + "\r\n");
                     parent.sendMsg(new TxMsg(new byte[] { TxMsg.MODE_VEHICLE_INFO, (byte)(i + 1) } ));
                 }
             }

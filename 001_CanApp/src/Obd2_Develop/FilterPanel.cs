@@ -140,7 +140,7 @@ namespace CanApp.Obd2 {
             if (selectedRows.Count <= 1 || MessageBox.Show("Do you want to remove selected filters?", "Confirm Remove", MessageBoxButtons.YesNo) == DialogResult.Yes) {
                 for (int i = selectedRows.Count - 1; i >= 0; i--) {
                     int id_i = (int)selectedRows[i].Cells[0].Value;
-                    if (selectedRows.Count > 0 || MessageBox.Show("Do you want to remove filter " + id_i + " ?", "Confirm Remove", MessageBoxButtons.YesNo) == DialogResult.Yes) {
+                    if (selectedRows.Count > 1 || MessageBox.Show("Do you want to remove filter " + id_i + " ?", "Confirm Remove", MessageBoxButtons.YesNo) == DialogResult.Yes) {
                         int retValue = ptg.Gl_PassThruStopMsgFilter(id_i);
                         if (parent.parent.errTest(retValue)) {
                             rows.Remove(selectedRows[i]);
@@ -330,9 +330,9 @@ namespace CanApp.Obd2 {
                                      string.Format("{0:x2} ", (((UInt32)maskMsg.TxFlags) & 0xFF));
                     parent.parent.appendText("Filter " + filter_id + " Activated.\r\n");
                 } catch(ThreadAbortException abortThread) {
-                    throw abortThread;
-                } catch(Exception) {
-                    parent.parent.appendText("Exception!.\r\n");
+                    throw;
+                } catch(Exception ex) {
+                    parent.parent.appendText("Exception! Filter " + filter_id + " is active, its row is incomplete: " + ex.Message + "\r\n", 5);
                 }
             } else {
                 MessageBox.Show(errInfo, "Filter Failure");

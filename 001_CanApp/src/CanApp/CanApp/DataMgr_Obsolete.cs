@@ -1383,8 +1383,8 @@ namespace CanApp
                 double value4 = payload[BYTE_E] * 100.0 / 256;
 
                 var valuelist = new[] { new PlotDataItem.PlotDataItemValue(Color.Red, "EGR Temp A", value1),
-                            new PlotDataItem.PlotDataItemValue(Color.Green, "EGR Temp B", value3),
-                            new PlotDataItem.PlotDataItemValue(Color.Blue, "EGR Temp C", value2),
+                            new PlotDataItem.PlotDataItemValue(Color.Green, "EGR Temp B", value2),
+                            new PlotDataItem.PlotDataItemValue(Color.Blue, "EGR Temp C", value3),
                             new PlotDataItem.PlotDataItemValue(Color.Magenta, "EGR Temp D", value4)};
                 var pd = new PlotDataItem(150, getHeadTxt(payload), payload[BYTE_PID], valuelist);
 

@@ -108,9 +108,9 @@ namespace CanApp.DataMgmt
             StreamReader sr = null;
 
             string dll = Path.GetFileName(codefile);
-            string ubin = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase;
+            string ubin = new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
             string ufile = Path.GetDirectoryName(ubin);
-            string bfile = ufile + @"\" + dll;
+            string bfile = Path.Combine(ufile, dll);
 
             parent.appendText("Loading OBD data from file from the first match in one of:\r\n");
             parent.appendText(" 1. '" + CanMain.DATA_FILE_DIR + dll + "'. (Common Application data directory for all users)\r\n");

@@ -33,7 +33,7 @@ namespace CanApp.Obd2
                     this.Invoke((Delegate)dg, arguments);
 
                 }
-                catch (ThreadAbortException e) { throw e; }
+                catch (ThreadAbortException e) { throw; }
                 catch (System.Reflection.TargetParameterCountException x)
                 {
                     MessageBox.Show("Exception: " + x.Message + "\r\n");
@@ -49,7 +49,7 @@ namespace CanApp.Obd2
                 catch (Exception e)
                 {
                     MessageBox.Show(e.Message + "\r\n\r\n" + e.StackTrace);
-                    throw e;
+                    throw;
                 }
             }
         }
@@ -644,7 +644,7 @@ namespace CanApp.Obd2
                     this.Invoke((Delegate)dg, arguments);
 
                 }
-                catch (ThreadAbortException e) { throw e; }
+                catch (ThreadAbortException e) { throw; }
                 catch (System.Reflection.TargetParameterCountException x)
                 {
                     MessageBox.Show("Exception: " + x.Message + "\r\n");

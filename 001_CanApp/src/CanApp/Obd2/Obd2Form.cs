@@ -397,7 +397,7 @@ namespace CanApp.Obd2
                 }
                 catch (ThreadAbortException e)
                 {
-                    throw e;
+                    throw;
                 }
                 catch (System.Reflection.TargetParameterCountException e)
                 {
@@ -491,12 +491,12 @@ namespace CanApp.Obd2
                         receiveMessage(msgNum, rxmsg);
                     }
                 }
-                catch (ThreadAbortException e) { throw e; }
+                catch (ThreadAbortException e) { throw; }
             }
 
-            stopHandler();
-
             parent.appendText("Receiver Thread ended.\r\n");
+
+            stopHandler();
         }
 
         private delegate void receiveMessageFunc(long n1, PASSTHRU_MSG rxmsg);
@@ -510,13 +510,18 @@ namespace CanApp.Obd2
                 }
                 catch (ThreadAbortException e)
                 {
-                    throw e;
+                    throw;
                 }
                 catch (System.Reflection.TargetParameterCountException e)
                 {
                     MessageBox.Show("Exception: " + e.Message + "\r\n");
                 }
                 catch (ObjectDisposedException) { }
+                catch (Exception e)
+                {
+                    // The handler below has shown it already; the receiver thread goes on.
+                    parent.appendText("[" + n1 + "]: Message not handled: " + e.Message + "\r\n", 5);
+                }
             }
             else
             {
@@ -527,7 +532,7 @@ namespace CanApp.Obd2
                 catch (Exception e)
                 {
                     MessageBox.Show(e.Message + "\r\n\r\n" + e.StackTrace, "Exception Encountered!", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    throw e;
+                    throw;
                 }
             }
         }
@@ -557,7 +562,7 @@ namespace CanApp.Obd2
                 }
                 catch (ThreadAbortException e)
                 {
-                    throw e;
+                    throw;
                 }
                 catch (System.Reflection.TargetParameterCountException e)
                 {
@@ -573,7 +578,7 @@ namespace CanApp.Obd2
                 }
                 catch (ThreadAbortException e) 
                 { 
-                    throw e; 
+                    throw; 
                 }
                 catch { }
             }
@@ -676,7 +681,7 @@ namespace CanApp.Obd2
         {
             if (MessageBox.Show("Do you want to clear all data received?", "Confirm", MessageBoxButtons.OKCancel) == DialogResult.OK)
             {
-                resultPanel.Controls.Clear();
+                resultPanel.clear();
             }
         }
 

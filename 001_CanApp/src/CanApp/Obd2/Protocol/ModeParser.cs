@@ -36,7 +36,7 @@ namespace CanApp.Obd2.Protocol {
 
         public void parseMode(byte[] payload) {
             int modeIndex = this.modeKeys.IndexOf(payload[0]);
-            XmlClass.modeitem modeItem = this.modeFileAccess.modegroups[modeIndex];
+            XmlClass.modeitem modeItem = modeIndex >= 0 ? this.modeFileAccess.modegroups[modeIndex] : new XmlClass.modeitem();
             string mode = modeItem.mode;
             this.parent.parent.appendText("Mode: " + modeItem.name + "\r\n");
             List<XmlClass.pidgroup> pidGroups = new List<XmlClass.pidgroup>();

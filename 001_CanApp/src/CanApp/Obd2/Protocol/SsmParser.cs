@@ -117,6 +117,7 @@ namespace CanApp.Obd2.Protocol {
                     this.obd2Form.parent.appendText("Hmmm... Seems like we got SSM data without asking for it.\r\n");
                 }
                 for (uint index = 0; index < data.Length; index++) {
+                    datastr += string.Format("{0:x2} ", data[index]);
                     uint ssmAddress = UInt32.MaxValue;
                     pidgroup.pidlist ssmItem = null;
                     if (ssmAddressList != null && index < ssmAddressList.Count && ssmAddressList.Keys.Contains(index)) {

@@ -208,10 +208,10 @@ namespace CanApp.DataMgmt
 							paramlist.Add(p);
 
 							cells["paramItem"].Value = p;
-							p.id = Utils.hexParse((string)cells["parameterId"].Value);
 							updateProtocols(getCurrentProtocols((string)cells["parameterProtocols"].Value), out p.protocols);
 						}
 
+						p.id = Utils.hexParse((string)cells["parameterId"].Value);
 						p.name = (string)cells["parameterName"].Value;
 						p.description = (string)cells["parameterDescription"].Value;
 
@@ -323,7 +323,7 @@ namespace CanApp.DataMgmt
 			{
 				if (p != null)
 				{
-					string paramname = cells["parameterName"].Value.ToString();
+					string paramname = Convert.ToString(cells["parameterName"].Value);
 					if (MessageBox.Show("Do you want to delete '" + paramname + "'?", "Confirm",
 						MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.No)
 					{

@@ -35,7 +35,7 @@ namespace FixAcl
                 wt.WriteLine("folder=" + folder);
                 SecurityIdentifier sid = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
                 FileSystemAccessRule adjacentRule = new FileSystemAccessRule(sid, FileSystemRights.Write, InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
-                FileSystemAccessRule thisFolderRule = new FileSystemAccessRule(sid, FileSystemRights.Write, InheritanceFlags.None, PropagationFlags.InheritOnly, AccessControlType.Allow);
+                FileSystemAccessRule thisFolderRule = new FileSystemAccessRule(sid, FileSystemRights.Write, InheritanceFlags.None, PropagationFlags.None, AccessControlType.Allow);
                 FileSystemAccessRule subFoldersRule = new FileSystemAccessRule(sid, FileSystemRights.Write, InheritanceFlags.ContainerInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
 
                 if ((!String.IsNullOrEmpty(folder)) && (Directory.Exists(folder)))
@@ -52,6 +52,10 @@ namespace FixAcl
             }
             catch (Exception x)
             {
+                if (wt != null)
+                {
+                    wt.WriteLine("Error: " + x.Message);
+                }
             }
             finally
             {

@@ -51,8 +51,8 @@ namespace CanApp.Data
             double block30kDist =  (payload[9] << 8 | payload[10]);
             double block40kDist =  (payload[11] << 8 | payload[12]);
 
-            val0TF.Text = bInducementActive  ? actualDist.ToString() : "N/A";
-            val1TF.Text = a1CB.Checked ? block10kDist.ToString() : "N/A";
+            val0TF.Text = bInducementActive  ? block10kDist.ToString() : "N/A";
+            val1TF.Text = actualDist.ToString();
             val2TF.Text = d0InducementActive ? block20kDist.ToString() : "N/A";
             val3TF.Text = d1InducementActive ? block30kDist.ToString() : "N/A";
             val4TF.Text = d2CBInducementActive ? block40kDist.ToString() : "N/A";
