@@ -59,6 +59,13 @@ namespace CanApp.Tests
                 Assert.Equal("EI-AECD #16 timer 1", text(device, "name0Label"));
                 Assert.Equal("20", text(device, "val1TF"));
                 Assert.Equal("N/A", text(device, "val4TF"));
+
+                // SCR inducement: D-E the distance in the current 10K block, F-G the one with inducement active in it.
+                byte[] scr = new byte[15];
+                scr[0] = 0x41; scr[1] = 0x88; scr[3] = 0x01; scr[6] = 100; scr[8] = 200;
+                ScrInducementInfo inducement = show<ScrInducementInfo>(obd, scr);
+                Assert.Equal("100", text(inducement, "val1TF"));
+                Assert.Equal("200", text(inducement, "val0TF"));
                 obd.Close();
             }
             finally

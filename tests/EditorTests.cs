@@ -59,6 +59,11 @@ namespace CanApp.Tests
 
                         Assert.Equal(0.25, sensors["sensorScalefactor", 0].Value);
                         Assert.True(type(sensors, 0, "sensorScalefactor", "0.5"));
+                        // A new sensor's byte count must be a number.
+                        int newSensor = sensors.Rows.Count - 1;
+                        Assert.True(type(sensors, newSensor, "sensorOffset", "0x02"));
+                        Assert.False(type(sensors, newSensor, "sensorBytecount", "two"));
+                        Assert.Contains("'two' is invalid - cell must contain a numeric value", boxes.texts[1]);
 
                         // A new PID, id first (Mono then enters its row again), named after Can Plot is ticked.
                         int added = pids.Rows.Count - 1;
@@ -69,7 +74,7 @@ namespace CanApp.Tests
                         TestEnv.Click(f, "saveButton_Click");
                         TestEnv.Click(f, "closeButton_Click");
                     });
-                    Assert.Single(boxes.texts);
+                    Assert.Equal(2, boxes.texts.Count);
 
                     whileOpen<SensorManager>(main, "sensorsMI_Click", f =>
                     {
@@ -77,8 +82,18 @@ namespace CanApp.Tests
                         pids.CurrentCell = pids["name", rowOf(pids, "pid", "0x0C")];
                         Assert.Equal(0.5, TestEnv.Get<DataGridView>(f, "sensorDataDgv")["sensorScalefactor", 0].Value);
                         Assert.Equal(true, pids["canPlot", rowOf(pids, "name", "New PID")].Value);
+
+                        // Deleting a whole PID group, and nothing else, is offered for saving on closing.
+                        boxes.answer = DialogResult.Yes;
+                        DataGridView groups = TestEnv.Get<DataGridView>(f, "pidGroupDgv");
+                        groups.CurrentCell = groups["groupName", rowOf(groups, "groupName", "SSM addresses")];
+                        pressDelete(groups);
                     });
+                    Assert.Contains("Do you want to save updated data?", boxes.texts.Last());
                 }
+                PidGroupFileAccess file = new PidGroupFileAccess(main, "pidgroups.xml");
+                file.load();
+                Assert.DoesNotContain(file.pidgrouplist, g => g.name == "SSM addresses");
             }
             finally
             {
@@ -113,6 +128,11 @@ namespace CanApp.Tests
                         modes.CurrentCell = modes["modeName", rowOf(modes, "modeId", "0x08")];
                         pressDelete(modes);
                         Assert.Contains("Do you want to delete '0x08'?", boxes.texts[2]);
+                        // A new mode whose id is corrected after its row was taken.
+                        added = modes.Rows.Count - 1;
+                        Assert.True(type(modes, added, "modeId", "0x31"));
+                        Assert.True(type(modes, added, "modeName", "Corrected mode"));
+                        Assert.True(type(modes, added, "modeId", "0x32"));
                         TestEnv.Click(f, "saveButton_Click");
                         TestEnv.Click(f, "closeButton_Click");
                     });
@@ -122,7 +142,8 @@ namespace CanApp.Tests
                     {
                         DataGridView modes = TestEnv.Get<DataGridView>(f, "modesDgv");
                         Assert.Equal("Oxygen sensor test results", modes["modeName", rowOf(modes, "modeId", "0x05")].Value);
-                        Assert.Equal(13, modes.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                        Assert.Equal(14, modes.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                        Assert.Equal("Corrected mode", modes["modeName", rowOf(modes, "modeId", "0x32")].Value);
                         Assert.Equal(1, modes.Rows.Cast<DataGridViewRow>().Count(r => "0x01".Equals(r.Cells["modeId"].Value)));
                     });
                 }
@@ -203,6 +224,7 @@ namespace CanApp.Tests
                         dialogs.Dispose();
                         Assert.True(type(prms, added, "parameterMin", "0x00"));
                         Assert.True(type(prms, added, "parameterMax", "0xff"));
+                        Assert.True(type(prms, added, "parameterId", "0x41"));
                         Assert.Equal("J1850VPW,J1850PWM", prms["parameterProtocols", row].Value);
                         TestEnv.Click(f, "saveButton_Click");
 
@@ -210,9 +232,18 @@ namespace CanApp.Tests
                         TestEnv.Call(f, "paramsDgv_UserDeletingRow", prms, delete);
                         Assert.True(delete.Cancel);
                         Assert.Contains("You are not permitted to delete a secured record.", boxes.texts.Single());
+
+                        // A new row with id, min and max but no name can be deleted.
+                        int nameless = prms.Rows.Count - 1;
+                        Assert.True(type(prms, nameless, "parameterId", "0x42"));
+                        Assert.True(type(prms, nameless, "parameterMin", "0x00"));
+                        Assert.True(type(prms, nameless, "parameterMax", "0x01"));
+                        boxes.answer = DialogResult.Yes;
+                        pressDelete(prms);
+                        Assert.Contains("Do you want to delete ''?", boxes.texts[1]);
                         TestEnv.Click(f, "closeButton_Click");
                     });
-                    Assert.Single(boxes.texts);
+                    Assert.Equal(3, boxes.texts.Count);
                 }
                 ParametersFileAccess file = new ParametersFileAccess(main);
                 file.load();
@@ -223,6 +254,7 @@ namespace CanApp.Tests
                 parameteritem n = file.paramlist.Single(x => x.name == "NEW_PARAM");
                 Assert.Equal(p.description, n.description);
                 Assert.Equal(new[] { 1 }, n.protocols);
+                Assert.Equal(0x41u, n.id);
             }
             finally
             {

@@ -21,6 +21,8 @@ namespace CanApp.Tests
             installer.Install(new Hashtable());
 
             Assert.StartsWith("folder=" + dir, File.ReadAllText(log));
+            // Mono has no ACLs: the failure is logged, not dropped.
+            Assert.Contains("Error: ", File.ReadAllText(log));
         }
     }
 }

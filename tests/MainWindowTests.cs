@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CanApp;
@@ -12,6 +13,7 @@ namespace CanApp.Tests
         public void StartListsDevicesProtocolsSpeedsVehiclesAndRemembersTheVehicle()
         {
             CanMain main = TestEnv.NewMain();
+            string beside = Path.Combine(Path.GetDirectoryName(typeof(CanMain).Assembly.Location), "obdcodes.txt");
             try
             {
                 Assert.True(2 == TestEnv.Get<ComboBox>(main, "deviceCB").Items.Count, TestEnv.Log(main));
@@ -28,9 +30,17 @@ namespace CanApp.Tests
                 PreferencesFileAccess prefs = new PreferencesFileAccess(main, "preferences.xml");
                 prefs.load();
                 Assert.Equal("K-line car", prefs.preferences[PreferencesFileAccess.VEHICLE].value);
+
+                // Without a code file in the data folder the one beside the program is read.
+                File.Move(CanMain.DATA_FILE_DIR + "obdcodes.txt", beside);
+                using (CanMain second = new CanMain())
+                {
+                    Assert.Equal("O2 Sensor Circuit Slow Response (Bank 1 Sensor 1)", second.compositeObd.obdcodes["P0133"]);
+                }
             }
             finally
             {
+                File.Delete(beside);
                 main.Close();
             }
         }

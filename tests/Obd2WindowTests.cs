@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using CanApp;
 using CanApp.Data;
@@ -27,6 +30,13 @@ namespace CanApp.Tests
         static PidCheckBox pidBox(Obd2Form obd, int group, int pid)
         {
             return obd.vehicleDataPanel.pidGroups[group].cbArr[pid % 32];
+        }
+
+        static unsafe PASSTHRU_MSG received(params byte[] data)
+        {
+            PASSTHRU_MSG msg = new PASSTHRU_MSG { ProtocolID = 6, DataSize = data.Length };
+            for (int i = 0; i < data.Length; i++) msg.Data[i] = data[i];
+            return msg;
         }
 
         static DataGridView simpleGrid(ResultPanel panel)
@@ -141,6 +151,24 @@ namespace CanApp.Tests
                     TestEnv.Click(test, "receiveBT_Click");
                     Assert.True(TestEnv.WaitFor(() => boxes.texts.Any()));
                     Assert.Contains("Sub Function Not Supported", boxes.texts[0]);
+
+                    // A reply of no configured mode (a session control answer) goes on to the optional responses.
+                    TestEnv.Get<TextBox>(test, "payloadTB").Text = "50 03";
+                    TestEnv.Click(test, "receiveBT_Click");
+                    TestEnv.Pump(300);
+                    Assert.Single(boxes.texts);
+
+                    // A message whose handling throws, received on the receiver thread: shown, and the thread goes on.
+                    Exception escaped = null;
+                    Thread receiver = new Thread(() =>
+                    {
+                        try { obd.receiveMessage(1, received(0x18, 0xDA, 0xF1, 0x10, 0x41, 0xFF, 0x00)); }
+                        catch (Exception ex) { escaped = ex; }
+                    });
+                    receiver.Start();
+                    Assert.True(TestEnv.WaitFor(() => !receiver.IsAlive));
+                    Assert.Null(escaped);
+                    Assert.Contains("Received PID '0xff' is not configured.", boxes.texts[1]);
                 }
                 obd.Close();
             }
@@ -185,9 +213,19 @@ namespace CanApp.Tests
                 TestEnv.Click(obd.vehicleDataPanel, "startPlot_Click");
                 FlowLayoutPanel plots = TestEnv.Get<FlowLayoutPanel>(obd, "plotFLP");
                 Assert.True(TestEnv.WaitFor(() => plots.Controls.Count == 1));
+
+                // EGR temperatures A to D (25, 50, 75 and 12.5 %) plotted in their own colours.
+                obd.parseData(new byte[] { 0x41, 0x6B, 0x0F, 0x40, 0x80, 0xC0, 0x20 });
+                Assert.Contains("Plotting Color [Green] y=50\r\nPlotting Color [Blue] y=75", TestEnv.Log(main));
+
                 TestEnv.Click(obd.vehicleDataPanel, "stopPlot_Click");
                 Assert.False(obd.isPlotting());
                 Assert.Contains("Added point(s) Engine RPM.", TestEnv.Log(main));
+
+                // A chart saved with the long JPEG extension is a JPEG file.
+                string jpeg = Path.Combine(CanMain.DATA_FILE_DIR, "chart.jpeg");
+                TestEnv.FileDialog(plots.Controls[0], "button1_Click", jpeg);
+                Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(jpeg).Take(2));
                 TestEnv.Click(obd.ssmPanel, "ssmInitBT_Click");
                 Assert.True(TestEnv.WaitFor(() => TestEnv.Get<ListBox>(obd.ssmPanel, "capabilitiesLB").Items.Count == 14));
                 obd.Close();

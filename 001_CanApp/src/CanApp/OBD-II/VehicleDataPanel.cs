@@ -46,6 +46,7 @@ namespace CanApp.Obd2
                 {
                     performRequest(mode, plot);
                 }
+                catch (ThreadAbortException) { throw; }   // the poll thread stopped while it waited for a send
                 catch (Exception e)
                 {
                     MessageBox.Show(e.Message + "\r\n\r\n" + e.StackTrace);
