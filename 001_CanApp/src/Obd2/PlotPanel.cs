@@ -303,6 +303,10 @@ namespace CanApp.Obd2 {
                 saveFileDialog1.FileName += ".png";
                 filterIndex = 0;
             }
+            if (!Array.Exists(System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders(), c => c.FilenameExtension.ToLower().Contains("*" + extensions[filterIndex]))) {
+                MessageBox.Show("No encoder is available to save " + extensions[filterIndex] + " files.");
+                return;
+            }
 
 
             if (saveFileDialog1.FileName != "") {
