@@ -5,7 +5,7 @@
  * to libop20pt32.so and DllImport("v3p04P32.dll") to libv3p04P32.so; the Makefile builds
  * this one file into both (each library is then a device of its own).
  *
- * Structures as CanApp declares them (src/CanApp/PassThru/passthru.cs) on 64-bit Linux:
+ * Structures as CanApp declares them (src/passthru.cs) on 64-bit Linux:
  * every C# int/uint is int32, pointers are 8 bytes. PASSTHRU_MSG = 6 x uint32 + Data[4128];
  * SCONFIG_LIST has its pointer at offset 8; SBYTE_ARRAY is the app's inline form
  * {uint32 bytes; uint8 data[64]}, not J2534's {NumOfBytes; BytePtr}.
