@@ -5,9 +5,9 @@ namespace FixAcl
         // INSTALLER1 overrides dispose to clean up the component list.
         protected override void Dispose(bool disposing)
         {
-            if ((disposing == true))
+            if (disposing)
             {
-                if (!((this.components == null)))
+                if (this.components != null)
                 {
                     this.components.Dispose();
                 }

@@ -34,7 +34,7 @@ namespace FixAcl
                 string folder = Context.Parameters["folder"];
                 wt.WriteLine("folder=" + folder);
                 SecurityIdentifier sid = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
-                FileSystemAccessRule adjacentRule = new FileSystemAccessRule(sid, FileSystemRights.Write, InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
+                FileSystemAccessRule filesRule = new FileSystemAccessRule(sid, FileSystemRights.Write, InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
                 FileSystemAccessRule thisFolderRule = new FileSystemAccessRule(sid, FileSystemRights.Write, InheritanceFlags.None, PropagationFlags.None, AccessControlType.Allow);
                 FileSystemAccessRule subFoldersRule = new FileSystemAccessRule(sid, FileSystemRights.Write, InheritanceFlags.ContainerInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
 
@@ -43,7 +43,7 @@ namespace FixAcl
                     DirectorySecurity fsecurity = Directory.GetAccessControl(folder);
                     wt.WriteLine("Before: fsecurity=" + fsecurity.GetSecurityDescriptorSddlForm(AccessControlSections.Access));
                     fsecurity.PurgeAccessRules(sid);
-                    fsecurity.AddAccessRule(adjacentRule);
+                    fsecurity.AddAccessRule(filesRule);
                     fsecurity.AddAccessRule(thisFolderRule);
                     fsecurity.AddAccessRule(subFoldersRule);
                     wt.WriteLine("After: fsecurity=" + fsecurity.GetSecurityDescriptorSddlForm(AccessControlSections.Access));
@@ -59,7 +59,7 @@ namespace FixAcl
             }
             finally
             {
-                if (!(wt == null))
+                if (wt != null)
                 {
                     try
                     {
