@@ -160,7 +160,7 @@ namespace CanApp {
 				PASSTHRU_MSG pmp = CanMain.getMaskedMsg(5);
 				PASSTHRU_MSG* maskMsg = &pmf;
 				PASSTHRU_MSG* patternMsg = &pmp;
-				int retv = ptg.Gl_PassThruStartMsgFilter(1, maskMsg, patternMsg, null, out filterId);
+				int retv = ptg.Gl_PassThruStartMsgFilter(PassThruGlue.filters.PASS_FILTER, maskMsg, patternMsg, null, out filterId);
 				string err;
 				if(!parent.errTest(retv, out err)) {
 					parent.appendText("Pass filter failed: " + err + "\r\n", 4);
@@ -178,8 +178,7 @@ namespace CanApp {
 				int* readCountP = &readCount;
 				while(doRun && this.Visible) {
 					readCount = 1;
-					decimal timeoutV = timeoutUD.Value;
-					int timeout = (int)timeoutV;
+					int timeout = (int)timeoutUD.Value;
 					n++;
 					if(testCB.Checked) {
 						testMessage(n, timeout);
@@ -189,16 +188,16 @@ namespace CanApp {
 						int error = ptg.Gl_PassThruReadMsgs(rxmsgP, readCountP, timeout);
 						if(error != 0) {
 							switch(error) {
-								case 9: {
+								case J2534_Error.ERR_TIMEOUT: {
 										parent.appendText("[" + n + "]: {" + readCount + "} [" + error + "] " + ptg.lastError + "\r\n");
 										break;
 									}
-								case -767: {
+								case PassThruGlue.NO_CHANNEL: {
 										parent.appendText("[" + n + "]: Not Connected - please connect first.\r\n");
 										doRun = false;
 										break;
 									}
-								case -757: {
+								case PassThruGlue.READ_FAIL: {
 										doRun = false;
 										break;
 									}

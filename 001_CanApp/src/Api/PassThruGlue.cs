@@ -181,7 +181,7 @@ namespace CanApp.Api
                 fixed (int* pChannelID = &this.ChannelID)
                 {
                     parent.appendText("PassThruConnect(" + DeviceID + ", " + ProtocolID + ", " + Flags + ", " + (Baudrate) + ", out Channel ID)\r\n", 1);
-                    retval = passThruInterface.X_PassThruConnect(DeviceID, ProtocolID, Flags, (uint)Baudrate, pChannelID);
+                    retval = passThruInterface.X_PassThruConnect(DeviceID, ProtocolID, Flags, Baudrate, pChannelID);
                     this.lastError = Gl_PassThruGetLastError();
                     parent.appendText("PassThruConnect; ret=" + retval + ", ChannelID=" + this.ChannelID + ", statusText='" + this.lastError + "'\r\n", 1);
                 }
@@ -366,22 +366,22 @@ namespace CanApp.Api
 
         public int IoctlSetDataRate(uint value)
         {
-            return IoctlSetParameter(1, value);
+            return IoctlSetParameter(IoctlParameter.DATA_RATE, value);
         }
 
         public int IoctlSetLoopback(bool state)
         {
-            return IoctlSetParameter(3, (uint)(state ? 1 : 0));
+            return IoctlSetParameter(IoctlParameter.LOOPBACK, (uint)(state ? 1 : 0));
         }
 
         public int IoctlSetNodeAddress(uint value)
         {
-            return IoctlSetParameter(4, value & 0x000000FF);
+            return IoctlSetParameter(IoctlParameter.NODE_ADDRESS, value & 0x000000FF);
         }
 
         public int IoctlSetNetworkLine(uint value)
         {
-            return IoctlSetParameter(5, value & 0x00000003);
+            return IoctlSetParameter(IoctlParameter.NETWORK_LINE, value & 0x00000003);
         }
 
         unsafe public int IoctlSetParameter(uint parameter, uint value)

@@ -147,13 +147,13 @@ namespace CanApp.Api
 		private const uint ISO9141_FORD_HEADER = 0x20000000;
 		private const uint ISO9141_NO_CHECKSUM_DT = 0x40000000;
 		private static CanFlags[] connFlags = {
-			new CanFlags((uint)SNIFF_MODE, "SNIFF_MODE", true),
-			new CanFlags((uint)CAN_ID_BOTH, "CAN_ID_BOTH", true),
-			new CanFlags((uint)CAN_29BIT_ID, "CAN_29BIT_ID", false),
-			new CanFlags((uint)ISO9141_K_LINE_ONLY, "ISO9141_K_LINE_ONLY", false),
-			new CanFlags((uint)ISO9141_NO_CHECKSUM, "ISO9141_NO_CHECKSUM", false),
-			new CanFlags((uint)ISO9141_NO_CHECKSUM_DT, "ISO9141_NO_CHECKSUM_DT", false),
-			new CanFlags((uint)ISO9141_FORD_HEADER, "ISO9141_FORD_HEADER", false)};
+			new CanFlags(SNIFF_MODE, "SNIFF_MODE", true),
+			new CanFlags(CAN_ID_BOTH, "CAN_ID_BOTH", true),
+			new CanFlags(CAN_29BIT_ID, "CAN_29BIT_ID", false),
+			new CanFlags(ISO9141_K_LINE_ONLY, "ISO9141_K_LINE_ONLY", false),
+			new CanFlags(ISO9141_NO_CHECKSUM, "ISO9141_NO_CHECKSUM", false),
+			new CanFlags(ISO9141_NO_CHECKSUM_DT, "ISO9141_NO_CHECKSUM_DT", false),
+			new CanFlags(ISO9141_FORD_HEADER, "ISO9141_FORD_HEADER", false)};
 
 
 		// Filter flags
@@ -163,12 +163,12 @@ namespace CanApp.Api
 		private const uint SCI_MODE = 0x00400000;
 		private const uint SCI_TX_VOLTAGE = 0x00800000;
 		private static CanFlags[] filterFlags = {
-			new CanFlags((uint)CAN_29BIT_ID, "CAN_29BIT_ID", false),
-			new CanFlags((uint)ISO15765_ADDR_TYPE, "ISO15765_ADDR_TYPE", false),
-			new CanFlags((uint)ISO15765_FRAME_PAD, "ISO15765_FRAME_PAD", true),
-			new CanFlags((uint)WAIT_P3_MIN_ONLY, "WAIT_P3_MIN_ONLY", false),
-			new CanFlags((uint)SCI_MODE, "SCI_MODE", false),
-			new CanFlags((uint)SCI_TX_VOLTAGE, "SCI_TX_VOLTAGE", false),
+			new CanFlags(CAN_29BIT_ID, "CAN_29BIT_ID", false),
+			new CanFlags(ISO15765_ADDR_TYPE, "ISO15765_ADDR_TYPE", false),
+			new CanFlags(ISO15765_FRAME_PAD, "ISO15765_FRAME_PAD", true),
+			new CanFlags(WAIT_P3_MIN_ONLY, "WAIT_P3_MIN_ONLY", false),
+			new CanFlags(SCI_MODE, "SCI_MODE", false),
+			new CanFlags(SCI_TX_VOLTAGE, "SCI_TX_VOLTAGE", false),
 		};
 		#endregion
 
