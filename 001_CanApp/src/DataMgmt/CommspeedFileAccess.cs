@@ -28,17 +28,17 @@ namespace CanApp.DataMgmt
 		{
 			bool result = false;
 
-			XmlSerializer xsl = new XmlSerializer(commspeeds.GetType());
-			xsl.UnknownNode += new XmlNodeEventHandler(this.xms_UnknownNode);
-			xsl.UnknownAttribute += new XmlAttributeEventHandler(this.xms_UnknownAttribute);
-			xsl.UnknownElement += new XmlElementEventHandler(this.xms_UnknownElement);
-			xsl.UnreferencedObject += new UnreferencedObjectEventHandler(this.xms_UnreferencedObject);
+			XmlSerializer xms = new XmlSerializer(commspeeds.GetType());
+			xms.UnknownNode += new XmlNodeEventHandler(this.xms_UnknownNode);
+			xms.UnknownAttribute += new XmlAttributeEventHandler(this.xms_UnknownAttribute);
+			xms.UnknownElement += new XmlElementEventHandler(this.xms_UnknownElement);
+			xms.UnreferencedObject += new UnreferencedObjectEventHandler(this.xms_UnreferencedObject);
 
 			StreamWriter sw = null;
 			try
 			{
 				sw = new StreamWriter(CanMain.DATA_FILE_DIR + this.filename);
-				xsl.Serialize(sw, commspeeds);
+				xms.Serialize(sw, commspeeds);
 				result = true;
 			}
 			catch (Exception e)
@@ -63,18 +63,18 @@ namespace CanApp.DataMgmt
 			parent.appendText("Loading Commspeeds.\r\n");
 			this.commspeeds = new List<commspeed>();
 
-			XmlSerializer xsl = new XmlSerializer(commspeeds.GetType());
-			xsl.UnknownNode += new XmlNodeEventHandler(this.xms_UnknownNode);
-			xsl.UnknownAttribute += new XmlAttributeEventHandler(this.xms_UnknownAttribute);
-			xsl.UnknownElement += new XmlElementEventHandler(this.xms_UnknownElement);
-			xsl.UnreferencedObject += new UnreferencedObjectEventHandler(this.xms_UnreferencedObject);
+			XmlSerializer xms = new XmlSerializer(commspeeds.GetType());
+			xms.UnknownNode += new XmlNodeEventHandler(this.xms_UnknownNode);
+			xms.UnknownAttribute += new XmlAttributeEventHandler(this.xms_UnknownAttribute);
+			xms.UnknownElement += new XmlElementEventHandler(this.xms_UnknownElement);
+			xms.UnreferencedObject += new UnreferencedObjectEventHandler(this.xms_UnreferencedObject);
 
 			StreamReader sr = null;
 			try
 			{
 				sr = new StreamReader(CanMain.DATA_FILE_DIR + this.filename);
 				parent.appendText("sr=" + sr + "\r\n");
-				commspeeds = (List<commspeed>)xsl.Deserialize(sr);
+				commspeeds = (List<commspeed>)xms.Deserialize(sr);
 			}
 			catch (Exception e)
 			{

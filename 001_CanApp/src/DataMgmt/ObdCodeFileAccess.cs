@@ -107,13 +107,13 @@ namespace CanApp.DataMgmt
         {
             StreamReader sr = null;
 
-            string dll = Path.GetFileName(codefile);
+            string filename = Path.GetFileName(codefile);
             string ubin = new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
-            string ufile = Path.GetDirectoryName(ubin);
-            string bfile = Path.Combine(ufile, dll);
+            string bindir = Path.GetDirectoryName(ubin);
+            string bfile = Path.Combine(bindir, filename);
 
             parent.appendText("Loading OBD data from file from the first match in one of:\r\n");
-            parent.appendText(" 1. '" + CanMain.DATA_FILE_DIR + dll + "'. (Common Application data directory for all users)\r\n");
+            parent.appendText(" 1. '" + CanMain.DATA_FILE_DIR + filename + "'. (Common Application data directory for all users)\r\n");
             parent.appendText(" 2. '" + bfile + "'. (Directory of the application binaries, permissions may prohibit saving updates)\r\n");
 
             try
@@ -127,8 +127,8 @@ namespace CanApp.DataMgmt
                 {
                     try
                     {
-                        sr = new StreamReader(CanMain.DATA_FILE_DIR + dll);
-                        actualFile = CanMain.DATA_FILE_DIR + dll;
+                        sr = new StreamReader(CanMain.DATA_FILE_DIR + filename);
+                        actualFile = CanMain.DATA_FILE_DIR + filename;
                     }
                     catch
                     {

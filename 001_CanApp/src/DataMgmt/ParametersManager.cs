@@ -143,32 +143,32 @@ namespace CanApp.DataMgmt
 
 					if (id != null && id.Trim().Length > 0)
 					{
-						int mode = 0;
+						int colIndex = 0;
 						try
 						{
-							mode = 1;
+							colIndex = (int)parameterIndex.id;
 							Utils.hexParse(id);
 
-							mode = 4;
+							colIndex = (int)parameterIndex.min;
 							Utils.hexParse(min);
 
-							mode = 5;
+							colIndex = (int)parameterIndex.max;
 							Utils.hexParse(max);
 						}
 						catch
 						{
 							string colname = "";
-							switch (mode)
+							switch (colIndex)
 							{
-								case 1:
+								case (int)parameterIndex.id:
 									colname = "ID";
 									dgv.CurrentCell = cells["parameterId"];
 									break;
-								case 4:
+								case (int)parameterIndex.min:
 									colname = "Min Value";
 									dgv.CurrentCell = cells["parameterMin"];
 									break;
-								case 5:
+								case (int)parameterIndex.max:
 									colname = "Max Value";
 									dgv.CurrentCell = cells["parameterMax"];
 									break;

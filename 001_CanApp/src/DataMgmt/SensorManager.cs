@@ -522,11 +522,11 @@ namespace CanApp.DataMgmt
                             pidItem.sensors = sensors;
                         }
 
-                        int pidIx = e.RowIndex;
+                        int sensorIx = e.RowIndex;
                         DataGridViewRowCollection rows = dgv.Rows;
-                        if (pidIx < rows.Count)
+                        if (sensorIx < rows.Count)
                         {
-                            DataGridViewRow sensRow = rows[pidIx];
+                            DataGridViewRow sensRow = rows[sensorIx];
                             DataGridViewCellCollection sensCells = sensRow.Cells;
 
                             // verify that the key data in the row is filled in
@@ -550,8 +550,7 @@ namespace CanApp.DataMgmt
                                 sn.startbit = (String)sensCells["sensorStartBit"].Value;
                                 sn.endbit = (String)sensCells["sensorEndBit"].Value;
 
-                                object scaleOffset = sensCells["sensorScaleoffset"].Value;
-                                sn.scaleoffset = Utils.getDouble(scaleOffset);
+                                sn.scaleoffset = Utils.getDouble(sensCells["sensorScaleoffset"].Value);
                                 sn.scalefactor = Utils.getDouble(sensCells["sensorScalefactor"].Value);
 
                                 sn.presentation_min = Utils.getDouble(sensCells["sensorPresentation_min"].Value);
