@@ -88,7 +88,7 @@ namespace CanApp.Obd2
                     {
                         uint addr = Obd2Form.hexParse(vehicle.txaddrlist[i].address) & 0xFFFFFF00;
                         addr |= (testerAddr);
-                        string addrStr = "0x" + String.Format("{0:x8}", (object)addr);
+                        string addrStr = "0x" + String.Format("{0:x8}", addr);
                         if (vehicle.txaddrlist[i].address.Length >= 10)
                         {
                             addrStr += vehicle.txaddrlist[i].address.Substring(10);

@@ -88,7 +88,7 @@ namespace CanApp.Obd2 {
         }
 
         private void setDefaultISO9141LoggerFilter() {
-            setLoggerFilter(1, protocol.id, 0x00, 0x00, 0x00, 1);
+            setLoggerFilter(PassThruGlue.filters.PASS_FILTER, protocol.id, 0x00, 0x00, 0x00, 1);
         }
 
         private void setDefaultISO15765LoggerFilter() {
@@ -107,7 +107,7 @@ namespace CanApp.Obd2 {
                         tx |= txAddr & 0x0000FF;
                         rx |= (txAddr << 8) & 0x0000FF00;
                         rx |= rxAddr & 0x0000FF;
-                        setLoggerFilter(3, protocol.id, 0xFFFFFFFF, rx, tx, 4);
+                        setLoggerFilter(PassThruGlue.filters.FLOW_CONTROL_FILTER, protocol.id, 0xFFFFFFFF, rx, tx, 4);
                     }
                 } else {
                     uint txAddr = Obd2Form.hexParse(parent.parent.testerAddrCB.Text) & 0x00000FF;
@@ -120,12 +120,12 @@ namespace CanApp.Obd2 {
                         tx |= txAddr & 0x0000FF;
                         rx |= (txAddr << 8) & 0x0000FF00;
                         rx |= rxAddr & 0x0000FF;
-                        setLoggerFilter(3, protocol.id, 0xFFFFFFFF, rx, tx, 4);
+                        setLoggerFilter(PassThruGlue.filters.FLOW_CONTROL_FILTER, protocol.id, 0xFFFFFFFF, rx, tx, 4);
                     }
                 }
             } else {
                 for(int rxAddr = 0; rxAddr < 8; rxAddr++) {
-                    setLoggerFilter(3, protocol.id, 0xFFFFFFFF, (uint)(2024 + rxAddr), (uint)(2016 + rxAddr), 4);
+                    setLoggerFilter(PassThruGlue.filters.FLOW_CONTROL_FILTER, protocol.id, 0xFFFFFFFF, (uint)(2024 + rxAddr), (uint)(2016 + rxAddr), 4);
                 }
             }
         }
@@ -247,12 +247,12 @@ namespace CanApp.Obd2 {
             int filterType = filterTypeCB.SelectedIndex;
             int ptSel = protocolsCB.SelectedIndex;
             if(filterType >= 0 && ptSel >= 0) { 
-                int pid = Protocols.protocols[ptSel].id;
+                int protocolId = Protocols.protocols[ptSel].id;
                 uint maskValue = Obd2Form.hexParse(filterMaskCB.Text);
                 uint patternValue = Obd2Form.hexParse(filterPatternCB.Text);
                 uint flowValue = Obd2Form.hexParse(flowCtrlCB.Text);
                 if(startRangeCB.SelectedIndex <= 0) {
-                    setLoggerFilter(filterType, pid, maskValue, patternValue, flowValue, 4);
+                    setLoggerFilter(filterType, protocolId, maskValue, patternValue, flowValue, 4);
                 } else {
                     uint startRange = Obd2Form.hexParse((string)startRangeCB.SelectedItem);
                     uint endRange = Obd2Form.hexParse((string)endRangeCB.SelectedItem);
@@ -266,18 +266,18 @@ namespace CanApp.Obd2 {
                             tx |= txAddr & 0x0000FF;
                             rx |= (txAddr << 8) & 0x0000FF00;
                             rx |= (addrRange) & 0x0000FF;
-                            setLoggerFilter(filterType, pid, 0xFFFFFFFF, rx, tx, 4);
+                            setLoggerFilter(filterType, protocolId, 0xFFFFFFFF, rx, tx, 4);
                         } else {
                             patternValue = patternValue & 0x000007E8;
                             flowValue = flowValue & 0x000007E0;
-                            setLoggerFilter(filterType, pid, 0xFFFFFFFF, (patternValue | addrRange), (flowValue | addrRange), 4); 
+                            setLoggerFilter(filterType, protocolId, 0xFFFFFFFF, (patternValue | addrRange), (flowValue | addrRange), 4); 
                         }
                     }
                 }
             }
         }
 
-        private unsafe void setLoggerFilter(int filerType, int protocol, uint mask, uint pattern, uint flow, int datasize) {
+        private unsafe void setLoggerFilter(int filterType, int protocol, uint mask, uint pattern, uint flow, int datasize) {
             PASSTHRU_MSG maskMsg = CanMain.getMaskedMsg(protocol);
             PASSTHRU_MSG patternMsg = CanMain.getMaskedMsg(protocol);
             PASSTHRU_MSG flowMsg = CanMain.getMaskedMsg(protocol);
@@ -299,7 +299,7 @@ namespace CanApp.Obd2 {
             flowMsg.TxFlags = (int)CanMain.getSelectedFlags(ptg.getMessageFlags(), filterMsgFlagsLB);
             int filter_id = 0;
 
-            int retValue = ptg.Gl_PassThruStartMsgFilter(filerType, pMaskMsg, pPatternMsg, pFlowMsg, out filter_id);
+            int retValue = ptg.Gl_PassThruStartMsgFilter(filterType, pMaskMsg, pPatternMsg, pFlowMsg, out filter_id);
             string errInfo;
             if (parent.parent.errTest(retValue, out errInfo)) {
                 try {
@@ -308,10 +308,10 @@ namespace CanApp.Obd2 {
                     DataGridViewRowCollection rows = filterDGV.Rows;
                     int rowIdx = filterDGV.Rows.Add();
                     DataGridViewRow row = rows[rowIdx];
-                    row.Tag = new filterset.filteritem { type = filerType, protocol = protocol, mask = mask, pattern = pattern, flow = flow, datasize = datasize };
+                    row.Tag = new filterset.filteritem { type = filterType, protocol = protocol, mask = mask, pattern = pattern, flow = flow, datasize = datasize };
                     DataGridViewCellCollection cells = row.Cells;
                     cells[0].Value = filter_id;
-                    cells[1].Value = filterTypeStrs[filerType - 1];
+                    cells[1].Value = filterTypeStrs[filterType - 1];
                     cells[2].Value = string.Format("{0:x2} ", maskMsg.Data[0]) +
                                      string.Format("{0:x2} ", maskMsg.Data[1]) +
                                      string.Format("{0:x2} ", maskMsg.Data[2]) +

@@ -466,16 +466,16 @@ namespace CanApp.Obd2
                     int ret = ptg.Gl_PassThruReadMsgs(pRxMsg, pNumMsgs, timeout);
                     if (ret != Defines.STATUS_NOERROR)
                     {
-                        if (ret == Defines.ERR_BUFFER_EMPTY || ret == 9)
+                        if (ret == Defines.ERR_BUFFER_EMPTY || ret == Defines.ERR_TIMEOUT)
                         {
                             // Loop until we get a message.
                         }
-                        else if (ret == -767)
+                        else if (ret == PassThruGlue.NO_CHANNEL)
                         {
                             parent.appendText("[" + msgNum + "]: Not Connected - please connect first.\r\n");
                             doRun = false;
                         }
-                        else if (ret == -757)
+                        else if (ret == PassThruGlue.READ_FAIL)
                         {
                             doRun = false;
                         }

@@ -71,7 +71,7 @@ namespace CanApp.Obd2
                     string.Format("0x{0:x2}", senderAddress) + " -> " + string.Format("0x{0:x2}", receiverAddress),
                     payloadStr);
 
-                if ( (rxmsg.RxStatus & 1) == 0)
+                if ( (rxmsg.RxStatus & PassThruGlue.rxflags.TX_MSG_TYPE) == 0)
                 {
                     parent.parseData(payload);
                 }
@@ -89,7 +89,7 @@ namespace CanApp.Obd2
         private static void extractPayload(PASSTHRU_MSG rxmsg, int dataStart, out string dataStr, out byte[] payload)
         {
             dataStr = "";
-            int datalen = (int)rxmsg.DataSize - dataStart;
+            int datalen = rxmsg.DataSize - dataStart;
             payload = new byte[datalen];
 
             for (int ix2 = 0; ix2 < datalen; ix2++)

@@ -31,7 +31,7 @@ namespace CanApp.Obd2
         unsafe private static void extractPayload(PASSTHRU_MSG rxmsg, int dataStart, out string dataStr, out byte[] payload)
         {
             dataStr = "";
-            int commsgLen = (int)rxmsg.DataSize - dataStart;
+            int commsgLen = rxmsg.DataSize - dataStart;
             payload = new byte[commsgLen];
 
             for (int ix2 = 0; ix2 < commsgLen; ix2++)

@@ -549,7 +549,7 @@ namespace CanApp.Obd2
         {
             List<PidGroup> pidGroupList = new List<PidGroup>();
 
-            int svc = 0x00;
+            int x = 0x00;
 
             foreach (vehicle.pidgroup pGroup in vehicle.pidgroups)
             {
@@ -575,7 +575,7 @@ namespace CanApp.Obd2
                         {
                             if (pidList.Count > 0 && (j % 32) == 0)
                             {
-                                newPidGroupPanel(pidPanel, pidGroupList, ref svc, currentGroup, ref pidList, firstPid, lastPid);
+                                newPidGroupPanel(pidPanel, pidGroupList, ref x, currentGroup, ref pidList, firstPid, lastPid);
                                 
                                 firstPid = currentGroup.pids[j].pid;
                             }
@@ -586,7 +586,7 @@ namespace CanApp.Obd2
 
                         if (pidList.Count > 0)
                         {
-                            newPidGroupPanel(pidPanel, pidGroupList, ref svc, currentGroup, ref pidList, firstPid, lastPid);
+                            newPidGroupPanel(pidPanel, pidGroupList, ref x, currentGroup, ref pidList, firstPid, lastPid);
                         }
                     }
                 }
