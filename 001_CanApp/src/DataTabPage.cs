@@ -40,15 +40,13 @@ namespace CanApp
             this.dataGridView1.ReadOnly = true;
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
 
-            DataGridViewTextBoxColumn column;
             Number = new DataGridViewTextBoxColumn();
             Number.HeaderText = "Byte";
             Number.Name = "Number";
             Number.Width = 32;
-            column = Number;
 
             DataGridViewColumn[] columns = new DataGridViewColumn[257];
-            columns[0] = column;
+            columns[0] = Number;
             for (int i = 0; i < 256; i++)
             {
                 DataGridViewTextBoxColumn valueColumn = new DataGridViewTextBoxColumn();
@@ -69,9 +67,8 @@ namespace CanApp
         public void addItem(string value)
         {
             this.SuspendLayout();
-            string strItem = value;
 
-            string[] spaceDelimited = strItem.Split(' ');
+            string[] spaceDelimited = value.Split(' ');
             for (int i = 0; i < spaceDelimited.Length; i++)
             {
 

@@ -427,7 +427,7 @@ namespace CanApp
                 string errorMsg = null;
                 if (parent.parent.compositeObd.obdcodes.Keys.Contains(dtc))
                 {
-                    errorMsg = (String)parent.parent.compositeObd.obdcodes[dtc];
+                    errorMsg = parent.parent.compositeObd.obdcodes[dtc];
                 }
                 if (errorMsg == null)
                 {
@@ -552,11 +552,11 @@ namespace CanApp
                 String result;
                 if (pidPayload[1] == 255)
                 {
-                    result = String.Format("{0.00} ", (double)volts) + "V, trim not used.";
+                    result = String.Format("{0.00} ", volts) + "V, trim not used.";
                 }
                 else
                 {
-                    result = String.Format("{0.00} ", (double)volts) + "V, trim pct=" + String.Format("{0:d} ", pct) + ".";
+                    result = String.Format("{0.00} ", volts) + "V, trim pct=" + String.Format("{0:d} ", pct) + ".";
                 }
                 formatData(DT_STRING, result);
             }
@@ -717,7 +717,7 @@ namespace CanApp
             {
                 double ratio = ((pidPayload[0] << 8) | pidPayload[1]) / 32768.0;
                 double voltage = ((pidPayload[2] << 8) | pidPayload[3]) / 8192.0;
-                String result = String.Format("{0.00} {0.00} ", (double)ratio, (double)voltage);
+                String result = String.Format("{0.00} {0.00} ", ratio, voltage);
                 formatData(DT_STRING, result);
             }
         }
@@ -785,7 +785,7 @@ namespace CanApp
             {
                 double ratio = ((pidPayload[0] << 8) | pidPayload[1]) / 32768.0;
                 double current = ((pidPayload[2] << 8) | pidPayload[3]) / 256.0 - 128;
-                String result = String.Format("{0.00} {0.00} ", (double)ratio, (double)current);
+                String result = String.Format("{0.00} {0.00} ", ratio, current);
                 formatData(DT_STRING, result);
             }
         }
@@ -958,7 +958,7 @@ namespace CanApp
             {
                 double trim1 = (pidPayload[0] - 128.0) * 100.0 / 128.0;
                 double trim3 = (pidPayload[1] - 128.0) * 100.0 / 128.0;
-                String result = String.Format("Bank 1: {0.00}, Bank 3: {0.00} ", (double)trim1, (double)trim3);
+                String result = String.Format("Bank 1: {0.00}, Bank 3: {0.00} ", trim1, trim3);
                 formatData(DT_STRING, result);
             }
         }
@@ -967,17 +967,17 @@ namespace CanApp
         {
             if (parent.isPlotting())
             {
-                double trim1 = pidPayload[0] * 100.0 / 256.0;
-                double trim3 = pidPayload[1] * 100.0 / 256.0;
-                PlotDataItem.PlotDataItemValue[] values = { new PlotDataItem.PlotDataItemValue(Color.Red, "Bank 2", trim1), new PlotDataItem.PlotDataItemValue(Color.Green, "Bank 4", trim3) };
+                double trim2 = pidPayload[0] * 100.0 / 256.0;
+                double trim4 = pidPayload[1] * 100.0 / 256.0;
+                PlotDataItem.PlotDataItemValue[] values = { new PlotDataItem.PlotDataItemValue(Color.Red, "Bank 2", trim2), new PlotDataItem.PlotDataItemValue(Color.Green, "Bank 4", trim4) };
                 PlotDataItem plotDataItem = new PlotDataItem(100, getHeadTxt(), pid, values);
                 parent.plotData(plotDataItem);
             }
             else
             {
-                double trim1 = (pidPayload[0] - 128.0) * 100.0 / 128.0;
-                double trim3 = (pidPayload[1] - 128.0) * 100.0 / 128.0;
-                String result = String.Format("Bank 2: {0.00}, Bank 4: {0.00} ", (double)trim1, (double)trim3);
+                double trim2 = (pidPayload[0] - 128.0) * 100.0 / 128.0;
+                double trim4 = (pidPayload[1] - 128.0) * 100.0 / 128.0;
+                String result = String.Format("Bank 2: {0.00}, Bank 4: {0.00} ", trim2, trim4);
                 formatData(DT_STRING, result);
             }
         }
@@ -1840,8 +1840,7 @@ namespace CanApp
 
         private String getHeadTxt()
         {
-            String headTxt = pidItem.name;
-            return headTxt;
+            return pidItem.name;
         }
 
         /*
@@ -1912,28 +1911,28 @@ namespace CanApp
 
             for (int i = 0; i <= 30; i++)
             {
-                vehicleDataPanel.setCbEnabled(group, i + 1, ((((int)val >> (31 - i)) & 1) == 1));
+                vehicleDataPanel.setCbEnabled(group, i + 1, (((val >> (31 - i)) & 1) == 1));
             }
             vehicleDataPanel.setCbEnabled(group + 1, 0, ((val & 1) == 1));
 
             if (nextPid != 0x00)
             {
-                parent.sendMsg(new TxMsg(new byte[] { 0x01, nextPid }));
+                parent.sendMsg(new TxMsg(new byte[] { TxMsg.MODE_CURRENT, nextPid }));
             }
         }
 
         public static int getFirstBitSet(uint data)
         {
-            int status = 0;
+            int bit = 0;
             for (int i = 0; i < 32; i++)
             {
                 if (((1 << i) & data) != 0)
                 {
-                    status = i + 1;
+                    bit = i + 1;
                     break;
                 }
             }
-            return status;
+            return bit;
         }
     }
 }
