@@ -43,7 +43,7 @@ namespace CanApp.Data
             c5CB.Checked = (payload[2] & 0x20) == 0 ? false : true;
             c6CB.Checked = (payload[2] & 0x40) == 0 ? false : true;
             c7CB.Checked = (payload[2] & 0x80) == 0 ? false : true;
-            bool d2CBInducementActive = c4CB.Checked | c5CB.Checked | c6CB.Checked | c7CB.Checked;
+            bool d2InducementActive = c4CB.Checked | c5CB.Checked | c6CB.Checked | c7CB.Checked;
            
             double actualDist  =  (payload[3] << 8 | payload[4]);
             double block10kDist =  (payload[5] << 8 | payload[6]);
@@ -55,7 +55,7 @@ namespace CanApp.Data
             val1TF.Text = actualDist.ToString();
             val2TF.Text = d0InducementActive ? block20kDist.ToString() : "N/A";
             val3TF.Text = d1InducementActive ? block30kDist.ToString() : "N/A";
-            val4TF.Text = d2CBInducementActive ? block40kDist.ToString() : "N/A";
+            val4TF.Text = d2InducementActive ? block40kDist.ToString() : "N/A";
         }
         /// <summary> 
         /// Clean up any resources being used.

@@ -21,8 +21,8 @@ namespace CanApp.Data
             a3CB.Checked = (payload[0] & 0x08) != 0;
 
             int valCmdA = payload[1] * 100 / 255;
-            int valCmdB = payload[2] * 100 / 255;
-            int valActualA = payload[3] * 100 / 255;
+            int valActualA = payload[2] * 100 / 255;
+            int valCmdB = payload[3] * 100 / 255;
             int valActualB = payload[4] * 100 / 255;
 
             byte status = payload[5];
@@ -30,8 +30,8 @@ namespace CanApp.Data
             string statusB = getStatusStr((byte)(status>>2));
 
             val0TF.Text = a0CB.Checked ? String.Format("{0:d} ", valCmdA) : "N/A";
-            val1TF.Text = a1CB.Checked ? String.Format("{0:d} ", valCmdB) : "N/A"; ;
-            val2TF.Text = a2CB.Checked ? String.Format("{0:d} ", valActualA) : "N/A"; ;
+            val1TF.Text = a1CB.Checked ? String.Format("{0:d} ", valActualA) : "N/A"; ;
+            val2TF.Text = a2CB.Checked ? String.Format("{0:d} ", valCmdB) : "N/A"; ;
             val3TF.Text = a3CB.Checked ? String.Format("{0:d} ", valActualB) : "N/A"; ;
         }
 
