@@ -416,7 +416,7 @@ namespace CanApp
             if (!parent.isPlotting())
             {
                 String str = "Unsupported PID: " + String.Format("{0:x2} ", rxmsg.Data[5]);
-                formatData(rxmsg, 0, str);
+                formatData(rxmsg, DT_STRING, str);
             }
         }
 
@@ -442,7 +442,7 @@ namespace CanApp
                 {
                     desc = " * Unknown * ";
                 }
-                formatData(rxmsg, 0, code + ": " + desc);
+                formatData(rxmsg, DT_STRING, code + ": " + desc);
             }
         }
 
@@ -690,9 +690,9 @@ namespace CanApp
             if (!parent.isPlotting())
             {
                 String title = getHeadTxt(rxmsg);
-                AuxInputStatus monSta = new AuxInputStatus(title, basic);
-                monSta.setData(rxmsg);
-                targetPanel.add(monSta);
+                AuxInputStatus auxSta = new AuxInputStatus(title, basic);
+                auxSta.setData(rxmsg);
+                targetPanel.add(auxSta);
             }
         }
 
@@ -704,8 +704,8 @@ namespace CanApp
 
         private void milDistance(PASSTHRU_MSG rxmsg)
         {
-            int time = rxmsg.Data[6] << 8 | rxmsg.Data[7];
-            formatData(rxmsg, DT_DECIMAL_INT, time);
+            int kms = rxmsg.Data[6] << 8 | rxmsg.Data[7];
+            formatData(rxmsg, DT_DECIMAL_INT, kms);
         }
 
         private void fuelRailPressure(PASSTHRU_MSG rxmsg)
@@ -1063,8 +1063,8 @@ namespace CanApp
 
         private void torque(PASSTHRU_MSG rxmsg)
         {
-            int rate = rxmsg.Data[6] - 125;
-            formatData(rxmsg, DT_DECIMAL_INT, rate);
+            int pct = rxmsg.Data[6] - 125;
+            formatData(rxmsg, DT_DECIMAL_INT, pct);
         }
 
         private void refTorque(PASSTHRU_MSG rxmsg)
@@ -1959,8 +1959,8 @@ namespace CanApp
                         break;
                 }
 
-                int pidTest = rxmsg.Data[5] - 1;
-                Pid pid = PidGroup.pids[pidTest];
+                int pidIdx = rxmsg.Data[5] - 1;
+                Pid pid = PidGroup.pids[pidIdx];
 
                 double dRange = pid.maxValue - pid.minValue;
                 dval -= pid.minValue;
@@ -2062,7 +2062,7 @@ namespace CanApp
             int val = 0;
             for (int i = 0; i < 4; i++)
             {
-                val = (int)(val << 8 | rxmsg.Data[i + 6] & 0xff);
+                val = (val << 8 | rxmsg.Data[i + 6] & 0xff);
             }
             parent.parent.appendText("bitmap = " + String.Format("{0:x8} ", val) + "\r\n");
             int gidx = 0;

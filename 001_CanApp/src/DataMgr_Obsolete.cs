@@ -69,7 +69,7 @@ namespace CanApp
         // ============================
         public void currDataMgr(byte[] payload)
         {
-            switch (payload[1])
+            switch (payload[BYTE_PID])
             {
                 case 0x00: // supported information
                 case 0x20: // supported information
@@ -396,10 +396,10 @@ namespace CanApp
                     scrInducementInfo(payload);
                     break;
                 case 0x89: // AECD-3
-                    auxiliaryEmissionControlDeviceInfo(payload, BYTE_J);                    
+                    auxiliaryEmissionControlDeviceInfo(payload, 11);                    
                     break;
                 case 0x8A: // AECD-4
-                    auxiliaryEmissionControlDeviceInfo(payload, BYTE_O);
+                    auxiliaryEmissionControlDeviceInfo(payload, 16);
                     break;
                 case 0x8B: // Diesel Aftertreatment
                     dieselAftertreatmentInfo(payload);
@@ -450,7 +450,7 @@ namespace CanApp
         {
             if (!parent.isPlotting())
             {
-                string txt = "Unsupported PID: " + String.Format("{0:x2} ", (int)payload[1]);
+                string txt = "Unsupported PID: " + String.Format("{0:x2} ", (int)payload[BYTE_PID]);
                 formatData(payload, DT_STRING, txt);
             }
         }
@@ -489,8 +489,8 @@ namespace CanApp
         {
             if (parent.isPlotting())
             {
-                int value1 = getFirstBitSet(payload[2]) * 100 / 5;
-                int value2 = getFirstBitSet(payload[3]) * 100 / 5;
+                int value1 = getFirstBitSet(payload[BYTE_A]) * 100 / 5;
+                int value2 = getFirstBitSet(payload[BYTE_B]) * 100 / 5;
                 var valuelist = new[] { new PlotDataItem.PlotDataItemValue(Color.Red, "System 1", value1),
                             new PlotDataItem.PlotDataItemValue(Color.Green, "System 2", value2) };
                 var pd = new PlotDataItem(100, getHeadTxt(payload), payload[BYTE_PID], valuelist);
@@ -2194,14 +2194,14 @@ namespace CanApp
             int value = 0;
             for (int i = 0; i < 4; i++)
             {
-                value = (value << 8 | payload[i + 2] & 0xff);
+                value = (value << 8 | payload[i + BYTE_A] & 0xff);
             }
             parent.parent.appendText("bitmap = " + String.Format("{0:x8} ", value) + "\r\n");
 
             int nextPidGroup = 0;
             byte nextPid = 0;
 
-            switch (payload[1])
+            switch (payload[BYTE_PID])
             {
                 case 0x00:
                     nextPidGroup = 0;
